@@ -1,0 +1,131 @@
+using System;
+using System.Text.RegularExpressions;
+using Shared.Enums;
+
+namespace Shared.Notifications.DWorldNotifications.OnSite
+{
+    /// <summary>
+    /// Reminder 80 days out that the FastPass+ window is coming. It is also listed as an important
+    /// booking date and as a planning guide.
+    /// </summary>
+    public class FastPassBookingWindowIsApproaching : NotificationBase
+    {
+        public override int Id => 13;
+        public override string NameId => "FastPassBookingWindowIsApproaching";
+        public override string NotificationDetailsLastUpdated => "10/30/2019";
+        public override NotificationOwnerEnum NotificationOwner => NotificationOwnerEnum.OnSite;
+        public override NotificationTypeEnum NotificationType => NotificationTypeEnum.Notification;
+        public override string Name => "FastPass+ Booking window is approaching";
+        public override bool DaysBeforeIsCalculated => false;
+        /// <summary>
+        /// Fires 20 days before the window opens at ImportantDateDaysOut 60. For example, with
+        /// departure on day 100, the reminder comes on day 20 and booking opens on day 40.
+        /// </summary>
+        public override int DaysBefore => 80;
+        public override string MessageTitle => "FastPass+ booking window is approaching";
+        public override string MessageDescription => "Your FastPass+ booking window will be available for you to book 60 days out from your Disney Resort hotel stay. Start planning which FastPass+ selections you would like to get so you will be ready when your window opens.";
+        /// <summary>
+        /// Tags are removed with a lazy match, so each tag is stripped on its own. Entities such as
+        /// &amp;nbsp; and &amp;rsquo; are kept as written in the plain text.
+        /// </summary>
+        public override string NotificationDetailsText => Regex.Replace(NotificationDetailsHtml, "<.*?>", System.String.Empty);
+        /// <summary>
+        /// Links use single quotes so the HTML can sit inside a verbatim string without escaping
+        /// double quotes.
+        /// </summary>
+        public override string NotificationDetailsHtml => @"<h2>What Is FastPass+?</h2>
+<p>FastPass+ is a complimentary perk that is included with your valid theme park admission. FastPass+ service allows you to reserve access to select attractions, character meet-n-greets, and entertainment.</p>
+<p>FastPass+ is Disney&rsquo;s way of allowing you to &ldquo;skip&rdquo; the standby wait line. FastPass+ has its own line with minimal to no wait times.&nbsp;</p>
+<p><strong>How It Works</strong></p>
+<p>You can select up to&nbsp;<strong>3</strong>&nbsp;FastPass+&nbsp;selections per day in advance either online in your My Disney Experience account or by using the My Disney Experience mobile app.</p>
+<div>&nbsp;You will need to have valid theme park tickets purchased and linked to your&nbsp;<a href='https://www.parkplanner.example/my-disney-experience' target='_self'>My Disney Experience</a>&nbsp;account to be able to make your selections.</div>
+<p>FastPasses are scheduled in 1 hour long increments.&nbsp;</p>
+<ul>
+<li>
+<p>Example you can schedule Space Mountain from 9 a.m. to 10&nbsp;a.m. Your next FastPass+ selection would have to be anytime before or after that 1 hour window, they cannot overlap.</p>
+</li>
+</ul>
+<p>To use your Fastpass+ selections arrive at your prescheduled attraction anytime during your 1 hour Fastpass+ window. Go to the FastPass+ entrance&nbsp;line. There you will be asked to scan in using either your MagicBand or card, you can then&nbsp;enjoy the attraction with minimal to no wait.&nbsp;</p>
+<h2>Two Ways of Scheduling FastPass+</h2>
+<p><strong>Advanced FastPass+</strong>&nbsp;are the 3 FastPass+ selections you can make prior to entering the theme park.</p>
+<ul>
+<li>
+<p>You must make all 3 of your advanced FastPass+ selections, for the day, in the same theme park. Example: Monday 3 FastPass+ selections in Magic Kingdom, Tuesday 3 FastPass+ selections in Epcot etc. They can not be split up to reserve 2 FastPasses in Animal Kingdom and 1 FastPass in Magic Kingdom.</p>
+</li>
+</ul>
+<ul>
+<li>
+<p>Guests staying at a Disney Resort hotel can make their&nbsp;advanced FastPass+ selections up to&nbsp;60&nbsp;days prior to check-in for the entire length of their stay. Starting at 7:00 am Eastern time <strong>60</strong> days out from&nbsp;check-in.&nbsp;Everyone else with park tickets can book their advanced FastPass+ selections up to&nbsp;<strong>30</strong>&nbsp;days in advance, one day at a time.</p>
+</li>
+</ul>
+<ul>
+<li>
+<p>Advanced FastPass+ selections can be made&nbsp;online in your&nbsp;<a href='https://www.parkplanner.example/my-disney-experience' target='_self'>My Disney Experience account</a>&nbsp;or by using the My Disney Experience mobile app.</p>
+</li>
+</ul>
+<p><strong>Same Day FastPass+</strong>&nbsp;are the additional FastPass+ selections you can make after you have used your 3 advanced FastPass+ selections.&nbsp;</p>
+<ul>
+<li>
+<p>You can use the My Disney Expereince app or one of the in-park kiosks to make additional selections.</p>
+</li>
+</ul>
+<ul>
+<li>
+<p>You can also make same day FastPass+ selections in multiple parks. If you have a Park Hopper pass, allowing you admission to all the parks on the same day, you can schedule same day FastPasses in more than one park after you have used your first 3.&nbsp;</p>
+</li>
+</ul>
+<h2>Tips</h2>
+<ul>
+<li>
+<p>Your Fastpass+ booking window is an important date that you do not want to miss especially if you are trying to score FastPasses for highly sought after attractions.</p>
+</li>
+</ul>
+<ul>
+<li>
+<p>We recommend figuring out ahead of time which rides you would like to schedule your 3 advanced FastPass+ selections per day for. Popular rides book up fast at the 60 day mark. We highly recommend&nbsp;booking your FastPass+ selections as soon as your booking window opens.</p>
+</li>
+</ul>
+<ul>
+<li>
+<p>Made your 3 FastPass+ selections for a park and decided to visit a different park that day? No problem you can change your selections to another park using My Disney Experience or the mobile app.</p>
+</li>
+</ul>
+<ul>
+<li>
+<p>If scheduling FastPasses for your whole family or for friends make sure they are all linked ahead of time to the account of the person that will be scheduling them.</p>
+</li>
+</ul>
+<p>Links to more information about FastPass+</p>
+<ul>
+<li>
+<p><a href='https://disneyworld.disney.go.com/plan/my-disney-experience/fastpass-plus/' target='_blank' rel='noopener undefined' data-content='https://disneyworld.disney.go.com/plan/my-disney-experience/fastpass-plus/' data-type='external'>FastPass+ General Information</a></p>
+</li>
+</ul>
+<ul>
+<li>
+<p><a href='https://disneyworld.disney.go.com/plan/my-disney-experience/fastpass-plus/' target='_blank' rel='noopener undefined' data-content='https://disneyworld.disney.go.com/plan/my-disney-experience/fastpass-plus/' data-type='external'>FastPass+ Frequently Asked Questions</a></p>
+</li>
+</ul>
+";
+        public override bool ShowOnNotificationList => true;
+        /// <summary>
+        /// Marks this as an important date. ImportantDateDaysOut sets the booking date, not
+        /// DaysBefore.
+        /// </summary>
+        public override bool IsImportantDate => true;
+        public override int ImportantDateDaysOut => 60;
+        /// <summary>
+        /// The newline splits the title over two lines. The 60 in the text should match
+        /// ImportantDateDaysOut.
+        /// </summary>
+        public override string BookingDateTitle => "FastPass+ Booking Opens\n(60 days out)";
+        public override bool IsPlanningResource => true;
+        public override string PlanningResourceTitle => "FastPass+";
+        public override string PlanningResourceSubTitle => "FastPass+ is a complimentary perk that is included with your valid theme park admission.";
+        /// <summary>
+        /// Sort position among planning resources. Reminders that are not resources use 99 or 0.
+        /// </summary>
+        public override int PlanningResourceOrderId => 3;
+        public override string PlanningResourceUrl => "https://www.parkplanner.example/fastpass";
+    }
+}
