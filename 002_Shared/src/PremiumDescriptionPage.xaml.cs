@@ -4,7 +4,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Shared.Models;
 using Shared.FrameworkOverrides;
-using Shared.Logic;
 
 namespace Shared
 {

@@ -7,7 +7,6 @@ using Shared.Interfaces;
 using Shared.Models;
 using Shared.Pages;
 using Shared.Pages.MainPage;
-using Shared.Pages.PackingListPages;
 using Shared.Pages.TabbedPagePackingList;
 using Shared.Pages.TriviaPages;
 using Shared.Pages.WeatherPages;
@@ -177,7 +176,7 @@ namespace Shared
                     // Any name not matched above opens the details tabs on index 2 and passes the
                     // name through, so a new notification key falls here unless it gets its own
                     // branch.
-                    MainPage = new NavigationPage(new DetailsListTabbedPage(selectedIndex: 2, notificationName: notificationName));
+                    MainPage = new NavigationPage(new DetailsListTabbedPage(selectedTab: 2, renderNotificationName: notificationName));
                 }
 
             }

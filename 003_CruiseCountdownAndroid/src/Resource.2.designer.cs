@@ -11,7 +11,6 @@ namespace CruiseCountdown.Android {
     ///  XmlResourceParser parser = context.Resources.GetXml(main_activity);
     ///  [CruiseCountdown.Android.Main]
     /// </summary>
-    [System.CodeDom.Compiler.GeneratedCodeAttribute("Xamarin.Android.Build.Tasks", "13.2.1.111")]
     public partial class Resource {
         
         public partial class Styleable {

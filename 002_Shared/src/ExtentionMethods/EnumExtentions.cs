@@ -31,5 +31,21 @@ namespace Shared.ExtentionMethods
 			}
 			return false;
 		}
+
+		/// <summary>
+		/// Returns the member's Description text, or the member name when it has none. This is the
+		/// inverse of TryParseEnumFromDescription. A value with no single named member, such as an
+		/// undefined number, returns its ToString() text.
+		/// </summary>
+		public static string Label(this Enum value)
+		{
+			string name = value.ToString();
+			FieldInfo field = value.GetType().GetField(name);
+			if (field != null && Attribute.GetCustomAttribute(field, typeof(DescriptionAttribute)) is DescriptionAttribute attribute)
+			{
+				return attribute.Description;
+			}
+			return name;
+		}
 	}
 }

@@ -44,7 +44,7 @@ namespace Shared.Pages
             NotificationDetailsModel item = (NotificationDetailsModel)e.Item;
             ((ListView)sender).SelectedItem = null;
 
-            await new NavigationDispatcher(this.Navigation).PushAsync(new NotificationDetailsPage(item, debug: true));
+            await new NavigationDispatcher(this.Navigation).PushAsync(new NotificationDetailsPage(item, showContentIfNotPaid: true));
 
         }
     }

@@ -1,4 +1,3 @@
-using Shared.Classes;
 using Shared.CustomControls;
 using Shared.Enums;
 using Shared.FrameworkOverrides;
@@ -291,7 +290,7 @@ namespace Shared.Pages
 
             // No disclaimer for the two listed reminders, or for any theme other than the one
             // checked here.
-            if (disclamerList.Contains(_notificationDetail.NameId) || AppSettings.CurrentAppNameEnum != ThemeNameEnum.Disney)
+            if (disclamerList.Contains(_notificationDetail.NameId) || AppSettings.CurrentAppNameEnum != AppNameEnum.CountdownToTheMouse)
             {
                 return string.Empty;
             }

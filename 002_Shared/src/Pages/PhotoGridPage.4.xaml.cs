@@ -1,7 +1,6 @@
 using System.Linq;
 using Xamarin.Forms;
 using Shared.CustomControls;
-using Shared.DataObjects;
 using Xamarin.Forms.Xaml;
 
 namespace Shared.Pages
@@ -10,6 +9,11 @@ namespace Shared.Pages
     {
         private sealed partial class PhotoRowTemplate
         {
+            // Set by whoever builds the template: the page whose handlers the cells use, and the
+            // objects enclosing the template.
+            internal object[] parentValues;
+            internal PhotoGridPage root;
+
             /// <summary>
             /// Each list row holds two photos, one per column.
             /// </summary>

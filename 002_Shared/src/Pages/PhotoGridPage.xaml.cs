@@ -1,5 +1,4 @@
 using Microsoft.AppCenter.Analytics;
-using Shared.Controls;
 using Shared.CustomControls;
 using Shared.Enums;
 using Shared.FrameworkOverrides;
@@ -33,7 +32,9 @@ namespace Shared.Pages
         double pageWidth;
         #endregion
 
-        public PhotoGridPage(string renderNotificationName = "")
+        // this() (PhotoGridPage.3) first sets the title, hides the navigation bar and turns on
+        // the EnableBackButtonOverride tested below, so every caller gets the whole set-up.
+        public PhotoGridPage(string renderNotificationName = "") : this()
         {
             // Suppresses the toggle and picker handlers while the constructor sets initial control
             // values, so loading saved settings doesn't trigger alarms or purchase prompts.

@@ -217,7 +217,7 @@ namespace Shared.Pages
         {
             var notificationDetailsList = new List<NotificationDetailsModel>();
 
-            notificationDetailsList = NotificationAppService.GetNotificationDetails(filerArrayByDisplayAge: false);
+            notificationDetailsList = NotificationAppService.GetNotificationDetails(hideShowOnNotificationList: false);
 
             var selectedReminder = await DisplayActionSheet("Choose Reminder",
                           "Cancel", null,
@@ -236,7 +236,7 @@ namespace Shared.Pages
                 DependencyService.Get<INotificationHelper>().DebugBuildAndSendNotificationDependency(notificationType);
                 // Marks the reminder as delivered right away, so the test send counts as a real
                 // delivery.
-                NotificationAppService.SetNotificationDelivered(notificationType, disregardWillTakeEffectNextDay: false);
+                NotificationAppService.SetNotificationDelivered(notificationType, value: true);
             }
         }
 
@@ -487,7 +487,7 @@ namespace Shared.Pages
             {
                 if (await DisplayAlert("Past Due Notifications", "Looks like there were some notifications that are passed due", "Show Me Please", "Ignore Passed Due Notifications"))
                 {
-                     await new NavigationDispatcher(Navigation).PushAsync(new MainPage.DetailsListTabbedPage(defaultSelectedChildNavPageIndex:2));
+                     await new NavigationDispatcher(Navigation).PushAsync(new MainPage.DetailsListTabbedPage(selectedTab: 2));
                 }
             }
         }

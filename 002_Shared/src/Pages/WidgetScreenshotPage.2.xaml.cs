@@ -8,7 +8,6 @@ using Xamarin.Forms.Xaml;
 
 namespace Shared.Pages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class WidgetScreenshotPage : ContentPage
     {
         private async void ScreenshotActiveMiniWidgetClicked(object sender, EventArgs e)

@@ -29,7 +29,7 @@ namespace Shared.Pages
         {
             InitializeComponent();
             _cameFromNotificationTitle = cameFromNotificationTitle;
-            MainPageMenuService.SetAlreadyVisited(Enums.MainPageMenuEnum.Videos);
+            MainPageMenuService.SetAlreadyVisited(Enums.MainPageMenuEnum.Videos, true);
             Analytics.TrackEvent("Openiing Videos Page");
             try
             {

@@ -1667,8 +1667,9 @@ namespace Shared.PopUpServiceFolder
         /// <summary>
         /// An exact four-argument call binds here, because C# prefers the overload that needs no
         /// omitted optional parameters. This version fades the frame rather than a ScrollView.
+        /// Only this overload accepts three arguments; the button then reads "Close".
         /// </summary>
-        public static Task<bool> GeneralOk(AbsoluteLayout pageContent, string headerText, string message, string buttonText)
+        public static Task<bool> GeneralOk(AbsoluteLayout pageContent, string headerText, string message, string buttonText = "Close")
         {
             tcsBool = new TaskCompletionSource<bool>();
 

@@ -1,4 +1,3 @@
-using Shared.Helpers;
 using Shared.Images;
 using Shared.Models;
 

@@ -1,6 +1,5 @@
 using Shared.Models;
 using Shared.Models.PackingListModels;
-using Shared.Utils;
 using System;
 using System.Collections.Generic;
 using System.Reflection;

@@ -2,7 +2,6 @@ using Microsoft.AppCenter.Analytics;
 using Microsoft.AppCenter.Crashes;
 using Plugin.InAppBilling;
 using Shared.Models;
-using Shared.Utils;
 using System;
 using System.Collections.Generic;
 using System.Linq;

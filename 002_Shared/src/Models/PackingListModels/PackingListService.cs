@@ -339,7 +339,7 @@ namespace Shared.Models.PackingListModels
         {
             // Predefined groups for every page are appended page by page, and each one's items go
             // under that group's own GroupId.
-            ObservableCollection<ObservableCollection<PackingItemGroup>> PreListsForAllLists = PreDefinedPackingListItems.GetAllGroupsAndItems();
+            List<ObservableCollection<PackingItemGroup>> PreListsForAllLists = PreDefinedPackingListItems.GetAllGroupsAndItems();
             foreach (var preListsForPage in PreListsForAllLists)
             {
                 foreach (var preDefinedPackingItemGroup in preListsForPage)

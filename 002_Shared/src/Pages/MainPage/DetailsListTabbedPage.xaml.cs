@@ -5,14 +5,12 @@ using Microsoft.AppCenter.Analytics;
 using Shared.Enums;
 using Shared.FrameworkOverrides;
 using Shared.Models;
-using Shared.Pages.Success;
 using Xamarin.Forms;
 using Xamarin.Essentials;
 using Xamarin.Forms.Xaml;
 using Shared.Services;
 using Xamarin.Forms.PlatformConfiguration;
 using Xamarin.Forms.PlatformConfiguration.AndroidSpecific;
-using Shared.Helpers;
 
 namespace Shared.Pages.MainPage
 {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
-using Shared.CustomControlCode;
 using Shared.Enums;
 using Shared.FrameworkOverrides;
 using Shared.Interfaces;

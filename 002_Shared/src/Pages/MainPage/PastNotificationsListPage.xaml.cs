@@ -5,11 +5,9 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Shared.Services;
 using Shared.Models;
-using Shared.Library;
 using Xamarin.Essentials;
 using Shared.Interfaces;
 using Shared.FrameworkOverrides;
-using Shared.Models.DataTransferObjects;
 
 namespace Shared.Pages.MainPage
 {

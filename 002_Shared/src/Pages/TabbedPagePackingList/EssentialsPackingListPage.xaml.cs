@@ -7,6 +7,7 @@ using Shared.Models;
 using Shared.Models.PackingListModels;
 using Shared.PopUpServiceFolder;
 using Shared.Services;
+using ViewCells = Shared.Models.PackingListModels.ViewCells;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

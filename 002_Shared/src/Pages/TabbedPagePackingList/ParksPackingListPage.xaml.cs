@@ -1,12 +1,12 @@
 using Shared.CustomControls;
 using Shared.Enums;
-using Shared.Extensions;
 using Shared.FrameworkOverrides;
 using Shared.Interfaces;
 using Shared.Models;
 using Shared.Models.PackingListModels;
 using Shared.PopUpServiceFolder;
 using Shared.Services;
+using ViewCells = Shared.Models.PackingListModels.ViewCells;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -185,7 +185,7 @@ namespace Shared.Pages.TabbedPagePackingList
             // the request above.
             if (status == PermissionStatus.Granted || storageWriteStatus == PermissionStatus.Granted)
             {
-                PdfService.GeneratePdf();
+                PdfService.GeneratePdf(PackingListService.GetAll3ListsGroupsWithItems());
 
                 if (!string.IsNullOrWhiteSpace(PdfSettings.PackingListPdfFilePath))
                 {

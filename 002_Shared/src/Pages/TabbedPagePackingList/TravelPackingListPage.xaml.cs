@@ -14,6 +14,7 @@ using Shared.Models;
 using Shared.Models.PackingListModels;
 using Shared.PopUpServiceFolder;
 using Shared.Services;
+using ViewCells = Shared.Models.PackingListModels.ViewCells;
 
 namespace Shared.Pages.TabbedPagePackingList
 {

@@ -5,7 +5,6 @@ using Shared.ExtentionMethods;
 using Shared.FrameworkOverrides;
 using Shared.Models.Trivia.Facts;
 using Shared.Models.Trivia.Facts.Models;
-using Shared.Static_Classes;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 

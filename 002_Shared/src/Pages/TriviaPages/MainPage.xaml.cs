@@ -1,12 +1,10 @@
 using Microsoft.AppCenter.Analytics;
 using ProfanityFilter;
-using Shared.Data;
 using Shared.Enums;
 using Shared.FrameworkOverrides;
 using Shared.Interfaces;
 using Shared.Models;
 using Shared.PopUpServiceFolder;
-using Shared.Resources;
 using Shared.Services;
 using Syncfusion.SfNavigationDrawer.XForms;
 using Syncfusion.XForms.Buttons;
@@ -15,6 +13,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
+using MenuItem = Shared.Models.HamburgerMenuItem;
 
 namespace Shared.Pages.TriviaPages
 {

@@ -188,8 +188,8 @@ namespace Shared.Pages.TriviaPages
         void PopulatePickers()
         {
             ObservableCollection<string> gameModeNames = new ObservableCollection<string>();
-            gameModeNames.Add(GameModeEnum.HowMany.Label());
             gameModeNames.Add(GameModeEnum.Speed.Label());
+            gameModeNames.Add(GameModeEnum.HowMany.Label());
             GameModePicker.ItemsSource = gameModeNames;
             GameModePicker.SelectedIndex = gameModeNames.IndexOf(GameMode.Label());
 

@@ -92,7 +92,7 @@ namespace Shared.Pages.TriviaPages
         {
             base.OnAppearing();
             {
-                progressBar.IsVisible = (CurrentRound.GameMode == GameModeEnum.Timer || CurrentRound.GameMode == GameModeEnum.HowMany) ? true : false;
+                progressBar.IsVisible = (CurrentRound.GameMode == GameModeEnum.Speed || CurrentRound.GameMode == GameModeEnum.HowMany) ? true : false;
                 // OnAppearing fires again each time the page comes back into view, so the first
                 // question loads only once, on the first appearance after construction.
                 if (PageLoading)
@@ -222,7 +222,7 @@ namespace Shared.Pages.TriviaPages
             var answeredCorrectListCount = CurrentRound.CurrentQuestionList.Where(w => w.AnsweredCorrect != null).Count() + 1;
             lblCurrentQuestionNumber.Text = answeredCorrectListCount > CurrentRound.QuestionsCount ? CurrentRound.QuestionsCount.ToString() : answeredCorrectListCount.ToString();//increment question by 1
 
-            if (CurrentRound.GameMode == GameModeEnum.Timer || CurrentRound.GameMode == GameModeEnum.HowMany)
+            if (CurrentRound.GameMode == GameModeEnum.Speed || CurrentRound.GameMode == GameModeEnum.HowMany)
             {
                 StartSpeedCountdownPointIndicator();
             }
@@ -517,7 +517,7 @@ namespace Shared.Pages.TriviaPages
             {
                 double finalPoints = 0;
                 double missedPoints = 0;
-                if (CurrentRound.GameMode == GameModeEnum.Timer)
+                if (CurrentRound.GameMode == GameModeEnum.Speed)
                 {
                     foreach (var question in CurrentRound.CurrentQuestionList)
                     {
@@ -589,7 +589,7 @@ namespace Shared.Pages.TriviaPages
 
                 // Timed modes grade on the tap. Setting SelectedChoice above also makes the
                 // running timer stop on its next tick.
-                if (CurrentRound.GameMode == GameModeEnum.Timer || CurrentRound.GameMode == GameModeEnum.HowMany) //score immediately
+                if (CurrentRound.GameMode == GameModeEnum.Speed || CurrentRound.GameMode == GameModeEnum.HowMany) //score immediately
                 {
                     Device.BeginInvokeOnMainThread(() =>
                     {

@@ -11,9 +11,13 @@ using Expander = Xamarin.CommunityToolkit.UI.Views.Expander;
 
 namespace Shared.Pages.WeatherPages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Weather : ContentPage
     {
+        // The named elements InitializeComponent creates; Weather.xaml.cs reads them.
+        private Button myBackButton;
+        private Picker UnitGroupPicker;
+        private ListView WeatherForecastList;
+
         public Weather()
         {
             InitializeComponent();
@@ -335,6 +339,27 @@ namespace Shared.Pages.WeatherPages
             mainGrid.Children.Add(WeatherForecastList);
 
             Content = mainGrid;
+        }
+
+        /// <summary>
+        /// Template holders for the two templates above: root is the page and parentValues the
+        /// elements enclosing the template; LoadDataTemplate builds each item with the page's
+        /// own factories.
+        /// </summary>
+        private sealed class SavedAddressesTemplate
+        {
+            internal object[] parentValues;
+            internal Weather root;
+
+            internal object LoadDataTemplate() => root.CreateLocationsView();
+        }
+
+        private sealed class DailyForecastTemplate
+        {
+            internal object[] parentValues;
+            internal Weather root;
+
+            internal object LoadDataTemplate() => root.CreateDayCell();
         }
     }
 }

@@ -4,7 +4,7 @@ using Shared.Services;
 using SkiaSharp.Views.Forms;
 using Xamarin.Forms;
 using Xamarin.Forms.PlatformConfiguration;
-using Xamarin.Forms.PlatformConfiguration.iOSSpecific;
+using iOSSpecific = Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 
 namespace Shared.Pages.WeatherPages
 {
@@ -82,5 +82,8 @@ namespace Shared.Pages.WeatherPages
                 return new ViewCell { View = frame };
             });
         }
+
+        // The search result rows that CreateSearchResultsList (weather.3) asks for.
+        private object CreateSearchResultCell() => CreatePredictionTemplate().CreateContent();
     }
 }

@@ -7,7 +7,6 @@ using Xamarin.Forms.Xaml;
 
 
 namespace Shared.Pages.WeatherPages {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Weather : ContentPage {
 
         /// <summary>
@@ -183,17 +182,6 @@ namespace Shared.Pages.WeatherPages {
             cellStack.Children.Add(dayFrame);
 
             return new ViewCell { View = cellStack };
-        }
-
-        /// <summary>
-        /// Looks in the page's own resources first, then falls back to the application resources.
-        /// The fallback uses the indexer, so a key missing from both throws instead of returning
-        /// null.
-        /// </summary>
-        private object FindStaticResource(string key) {
-            if (Resources != null && Resources.TryGetValue(key, out var value))
-                return value;
-            return Application.Current.Resources[key];
         }
 	}
 }

@@ -3,13 +3,10 @@ using Xamarin.Forms.Xaml;
 
 namespace Shared.Pages.WeatherPages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Weather : ContentPage
     {
-        public Weather()
-        {
-            InitializeComponent();
-        }
+        // The hourly panel that CreateDayCell's expander (Weather.6) asks for.
+        private View CreateHourCell() => CreateHourlyForecastPanel();
 
         private View CreateHourlyForecastPanel()
         {

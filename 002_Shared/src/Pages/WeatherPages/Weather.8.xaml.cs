@@ -120,6 +120,9 @@ namespace Shared.Pages.WeatherPages {
 			return root;
 		}
 
+		// The hour items that CreateHourlyForecastPanel (Weather.7) asks for.
+		private View CreateHourTemplate() => CreateHourlyWeatherItem();
+
 		private StackLayout CreateWeatherStat(int column, string iconResourceKey, string valuePath, string caption){
 			var stat = new StackLayout {
 				Orientation = StackOrientation.Vertical,

@@ -5,14 +5,8 @@ using iOSSpecific = Xamarin.Forms.PlatformConfiguration.iOSSpecific;
 
 namespace Shared.Pages.WeatherPages
 {
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class Weather : ContentPage
     {
-        public Weather()
-        {
-            InitializeComponent();
-        }
-
         /// <summary>
         /// Builds the search header, its result expander and the saved locations list in one grid.
         /// </summary>
@@ -118,6 +112,54 @@ namespace Shared.Pages.WeatherPages
             searchList.SetValue(iOSSpecific.ListView.SeparatorStyleProperty, iOSSpecific.SeparatorStyle.FullWidth);
             searchList.ItemSelected += SetSelectedToNull_ItemSelected;
             return searchList;
+        }
+
+        /// <summary>
+        /// One saved-location card, taken from Weather.5's CreateSavedWeatherLocationTemplate (that
+        /// file is from another app and stays out of the build). Tapping the name runs the row's
+        /// SavedWeatherLocation_TappedCommand2; the trash button shows when CanDelete.
+        /// </summary>
+        private ViewCell CreateSavedLocationCell()
+        {
+            var card = new Frame { Padding = new Thickness(15, 5, 20, 5), Margin = new Thickness(20, 10), HorizontalOptions = LayoutOptions.Center, CornerRadius = 20 };
+            card.SetDynamicResource(VisualElement.BackgroundColorProperty, "SelectedAppThemeColor");
+
+            var row = new StackLayout { Orientation = StackOrientation.Horizontal };
+            row.Children.Add(new Image { Source = "ic_location", HeightRequest = 20, WidthRequest = 20, VerticalOptions = LayoutOptions.Center, HorizontalOptions = LayoutOptions.Start });
+
+            var descriptionLabel = new Label
+            {
+                TextColor = Color.White,
+                HorizontalTextAlignment = TextAlignment.Center,
+                VerticalOptions = LayoutOptions.Center,
+                HorizontalOptions = LayoutOptions.CenterAndExpand,
+                Padding = new Thickness(10, 0),
+                Margin = new Thickness(0, 0, 5, 0)
+            };
+            descriptionLabel.SetBinding(Label.TextProperty, "WeatherLocation.Description");
+            var descriptionTapped = new TapGestureRecognizer();
+            descriptionTapped.SetBinding(TapGestureRecognizer.CommandProperty, "SavedWeatherLocation_TappedCommand2");
+            descriptionTapped.SetBinding(TapGestureRecognizer.CommandParameterProperty, ".");
+            descriptionLabel.GestureRecognizers.Add(descriptionTapped);
+            row.Children.Add(descriptionLabel);
+
+            var deleteButton = new Button
+            {
+                ImageSource = (ImageSource)FindStaticResource("TrashCanDeleteIcon"),
+                VerticalOptions = LayoutOptions.Center,
+                HorizontalOptions = LayoutOptions.End,
+                WidthRequest = 30,
+                HeightRequest = 30,
+                Padding = new Thickness(0),
+                BackgroundColor = Color.Transparent
+            };
+            deleteButton.SetBinding(VisualElement.IsVisibleProperty, "CanDelete");
+            deleteButton.SetBinding(Button.CommandParameterProperty, ".");
+            deleteButton.Clicked += DeleteWeatherLocation_Clicked;
+            row.Children.Add(deleteButton);
+
+            card.Content = row;
+            return new ViewCell { View = card };
         }
     }
 }

@@ -1,4 +1,3 @@
-using Shared.DeviceServicesFolder.CloudManagers;
 using Shared.FrameworkOverrides;
 using System;
 using Xamarin.Essentials;

@@ -1,5 +1,4 @@
 using System;
-using Shared.Notifications.NotificationBase;
 using Shared.Enums;
 
 namespace Shared.Notifications.DWorldNotifications.OffSite
@@ -8,7 +7,7 @@ namespace Shared.Notifications.DWorldNotifications.OffSite
     /// Off-site explainer for Extra Magic Hours. It is listed as a planning resource but not as an
     /// important date.
     /// </summary>
-    public class ExtraMagicHoursOffSite : NotificationBase.NotificationBase
+    public class ExtraMagicHoursOffSite : NotificationBase
     {
         /// <summary>
         /// Id 22 must not collide with the other notification Ids.

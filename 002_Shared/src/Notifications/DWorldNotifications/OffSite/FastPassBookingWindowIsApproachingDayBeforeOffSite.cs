@@ -1,5 +1,4 @@
 using System;
-using Shared.Notifications.NotificationBase;
 using Shared.Enums;
 
 namespace Shared.Notifications.DWorldNotifications.OffSite
@@ -9,7 +8,7 @@ namespace Shared.Notifications.DWorldNotifications.OffSite
     /// listed as an important date or as a planning resource. Its sibling
     /// FastPassBookingWindowIsApproachingOffSite is both.
     /// </summary>
-    public class FastPassBookingWindowIsApproachingDayBeforeOffSite : NotificationBase.NotificationBase
+    public class FastPassBookingWindowIsApproachingDayBeforeOffSite : NotificationBase
     {
         /// <summary>
         /// Each notification class in this folder has a different Id in the shown code (20 here, 6,

@@ -1,5 +1,4 @@
 using System;
-using Shared.Notifications.NotificationBase;
 using Shared.Enums;
 
 namespace Shared.Notifications.DWorldNotifications.OffSite
@@ -8,7 +7,7 @@ namespace Shared.Notifications.DWorldNotifications.OffSite
     /// Early heads-up for off-site guests, sent well before their FastPass+ booking window opens.
     /// This is the one FastPass+ class here that is both an important date and a planning resource.
     /// </summary>
-    public class FastPassBookingWindowIsApproachingOffSite : NotificationBase.NotificationBase
+    public class FastPassBookingWindowIsApproachingOffSite : NotificationBase
     {
         /// <summary>
         /// Id 6 must stay distinct from the other notification Ids, such as 7 for the open-window

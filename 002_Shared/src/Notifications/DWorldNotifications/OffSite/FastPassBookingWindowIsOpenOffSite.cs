@@ -1,5 +1,4 @@
 using System;
-using Shared.Notifications.NotificationBase;
 using Shared.Enums;
 
 namespace Shared.Notifications.DWorldNotifications.OffSite
@@ -8,7 +7,7 @@ namespace Shared.Notifications.DWorldNotifications.OffSite
     /// Sent on the day the off-site FastPass+ booking window opens. It is neither an important date
     /// nor a planning resource.
     /// </summary>
-    public class FastPassBookingWindowIsOpenOffSite : NotificationBase.NotificationBase
+    public class FastPassBookingWindowIsOpenOffSite : NotificationBase
     {
         /// <summary>
         /// Id 7 must not collide with the other notification Ids.

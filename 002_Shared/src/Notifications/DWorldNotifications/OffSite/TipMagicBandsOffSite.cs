@@ -1,5 +1,4 @@
 using System;
-using Shared.Notifications.NotificationBase;
 using Shared.Enums;
 
 namespace Shared.Notifications.DWorldNotifications.OffSite
@@ -8,7 +7,7 @@ namespace Shared.Notifications.DWorldNotifications.OffSite
     /// Off-site MagicBands tip. The class name differs from the file name,
     /// MagicBandsOffSiteSignInDateOffSite.cs.
     /// </summary>
-    public class TipMagicBandsOffSite : NotificationBase.NotificationBase
+    public class TipMagicBandsOffSite : NotificationBase
     {
         /// <summary>
         /// Id 8 must stay unique among the notifications.

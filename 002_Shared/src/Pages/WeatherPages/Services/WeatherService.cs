@@ -3,7 +3,6 @@ using Shared.Interfaces;
 using Shared.Models;
 using Shared.Pages.WeatherPages.ViewModels;
 using Shared.Services;
-using Shared.Views;
 using System;
 using System.Linq;
 using System.Text;

@@ -7,7 +7,6 @@ using Xamarin.CommunityToolkit.UI.Views;
 using Xamarin.Forms;
 using Shared.Models;
 using Shared.ViewModels;
-using Shared.Services.DataServices;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
 using Shared.Pages.WeatherPages.Services;

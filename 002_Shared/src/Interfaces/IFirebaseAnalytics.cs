@@ -1,0 +1,9 @@
+namespace Shared.Interfaces
+{
+    /// <summary>
+    /// Platform analytics event logger for the trivia pages. No member is called yet.
+    /// </summary>
+    public interface IFirebaseAnalytics
+    {
+    }
+}

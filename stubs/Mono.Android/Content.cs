@@ -1,0 +1,608 @@
+// Stand-in for the Android.Content, Android.Content.PM, Android.Content.Res, Android.Util and Android.Net types of
+// Mono.Android (Context, Intent, BroadcastReceiver, Uri, PackageManager, Resources and the manifest enums).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.Content.PM;
+using Android.Content.Res;
+using Android.OS;
+using AndroidDevice.Host;
+
+namespace Android.Content
+{
+    public class Context : Java.Lang.Object
+    {
+        public const string NotificationService = "notification";
+        public const string AlarmService = "alarm";
+        public const string ConnectivityService = "connectivity";
+        public const string WindowService = "window";
+
+        public virtual Context ApplicationContext => Android.App.Application.Context;
+
+        public virtual string PackageName => DeviceHost.PackageName;
+
+        public virtual Java.IO.File FilesDir => new Java.IO.File(DeviceHost.DataDir);
+
+        public virtual Java.IO.File CacheDir => new Java.IO.File(DeviceHost.CacheDir);
+
+        public virtual Java.IO.File GetExternalFilesDir(string type)
+        {
+            var dir = type == null ? DeviceHost.DataDir : System.IO.Path.Combine(DeviceHost.DataDir, "external", type);
+            System.IO.Directory.CreateDirectory(dir);
+            return new Java.IO.File(dir);
+        }
+
+        public virtual Resources Resources => Resources.System;
+
+        public virtual PackageManager PackageManager => PackageManager.Instance;
+
+        public virtual void StartActivity(Intent intent)
+        {
+            ActivityLauncher.Start(intent);
+        }
+
+        public virtual void SendBroadcast(Intent intent)
+        {
+            DeviceHost.MainLoop.Post(() => ActivityLauncher.Broadcast(intent));
+        }
+
+        public virtual object GetSystemService(string name)
+        {
+            switch (name)
+            {
+                case NotificationService:
+                    return Android.App.NotificationManager.Instance;
+                case AlarmService:
+                    return Android.App.AlarmManager.Instance;
+                default:
+                    return null;
+            }
+        }
+
+        public virtual string GetString(int resId) => "string/" + resId;
+    }
+
+    public class ContextWrapper : Context
+    {
+    }
+
+    public class ComponentName : Java.Lang.Object
+    {
+        readonly string className;
+
+        public ComponentName(Context context, Type type)
+        {
+            Type = type;
+            PackageName = context?.PackageName ?? DeviceHost.PackageName;
+        }
+
+        public ComponentName(string packageName, string className)
+        {
+            PackageName = packageName;
+            this.className = className;
+        }
+
+        /// <summary>The .NET type of the activity or receiver (null when named by string only).</summary>
+        public Type Type { get; }
+
+        public string PackageName { get; }
+
+        public string ClassName => Type?.FullName ?? className;
+
+        public override string ToString() => PackageName + "/" + ClassName;
+    }
+
+    [Flags]
+    public enum ActivityFlags
+    {
+        NoHistory = 0x40000000,
+        SingleTop = 0x20000000,
+        NewTask = 0x10000000,
+        MultipleTask = 0x08000000,
+        ClearTop = 0x04000000,
+        ForwardResult = 0x02000000,
+        BroughtToFront = 0x00400000,
+        ResetTaskIfNeeded = 0x00200000,
+        ReorderToFront = 0x00020000,
+        NoAnimation = 0x00010000,
+        ClearTask = 0x00008000,
+        GrantReadUriPermission = 0x00000001,
+        GrantWriteUriPermission = 0x00000002,
+    }
+
+    public class Intent : Java.Lang.Object, IParcelable
+    {
+        public const string ActionMain = "android.intent.action.MAIN";
+        public const string ActionView = "android.intent.action.VIEW";
+        public const string ActionSend = "android.intent.action.SEND";
+        public const string ActionSendMultiple = "android.intent.action.SEND_MULTIPLE";
+        public const string ActionSendto = "android.intent.action.SENDTO";
+        public const string ActionChooser = "android.intent.action.CHOOSER";
+        public const string ActionDial = "android.intent.action.DIAL";
+        public const string ActionBootCompleted = "android.intent.action.BOOT_COMPLETED";
+        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
+        public const string CategoryDefault = "android.intent.category.DEFAULT";
+        public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
+        public const string ExtraText = "android.intent.extra.TEXT";
+        public const string ExtraSubject = "android.intent.extra.SUBJECT";
+        public const string ExtraEmail = "android.intent.extra.EMAIL";
+        public const string ExtraCc = "android.intent.extra.CC";
+        public const string ExtraStream = "android.intent.extra.STREAM";
+        public const string ExtraTitle = "android.intent.extra.TITLE";
+        public const string ExtraIntent = "android.intent.extra.INTENT";
+
+        Bundle extras;
+        readonly List<string> categories = new List<string>();
+
+        public Intent()
+        {
+        }
+
+        public Intent(Context packageContext, Type type)
+        {
+            Component = new ComponentName(packageContext, type);
+        }
+
+        public Intent(string action)
+        {
+            Action = action;
+        }
+
+        public Intent(string action, Android.Net.Uri uri)
+        {
+            Action = action;
+            Data = uri;
+        }
+
+        public Intent(Intent other)
+        {
+            Action = other.Action;
+            Data = other.Data;
+            Type = other.Type;
+            Component = other.Component;
+            Flags = other.Flags;
+            Package = other.Package;
+            categories.AddRange(other.categories);
+            if (other.extras != null)
+            {
+                extras = new Bundle(other.extras);
+            }
+        }
+
+        public string Action { get; set; }
+
+        public Android.Net.Uri Data { get; set; }
+
+        public string Type { get; set; }
+
+        public string Package { get; set; }
+
+        public ComponentName Component { get; set; }
+
+        public ActivityFlags Flags { get; set; }
+
+        public ICollection<string> Categories => categories.Count == 0 ? null : categories.ToList();
+
+        /// <summary>A copy of the extras, or null when there are none (as on Android).</summary>
+        public Bundle Extras => extras == null || extras.IsEmpty ? null : new Bundle(extras);
+
+        public Intent SetAction(string action)
+        {
+            Action = action;
+            return this;
+        }
+
+        public Intent SetData(Android.Net.Uri data)
+        {
+            Data = data;
+            Type = null;
+            return this;
+        }
+
+        public Intent SetType(string type)
+        {
+            Type = type;
+            Data = null;
+            return this;
+        }
+
+        public Intent SetDataAndType(Android.Net.Uri data, string type)
+        {
+            Data = data;
+            Type = type;
+            return this;
+        }
+
+        public Intent SetPackage(string packageName)
+        {
+            Package = packageName;
+            return this;
+        }
+
+        public Intent SetClass(Context packageContext, Type type)
+        {
+            Component = new ComponentName(packageContext, type);
+            return this;
+        }
+
+        public Intent SetComponent(ComponentName component)
+        {
+            Component = component;
+            return this;
+        }
+
+        public Intent AddFlags(ActivityFlags flags)
+        {
+            Flags |= flags;
+            return this;
+        }
+
+        public Intent SetFlags(ActivityFlags flags)
+        {
+            Flags = flags;
+            return this;
+        }
+
+        public Intent AddCategory(string category)
+        {
+            categories.Add(category);
+            return this;
+        }
+
+        Bundle Ensure() => extras ?? (extras = new Bundle());
+
+        public Intent PutExtras(Bundle bundle)
+        {
+            if (bundle != null)
+            {
+                Ensure().PutAll(bundle);
+            }
+            return this;
+        }
+
+        public Intent PutExtras(Intent source) => PutExtras(source?.extras);
+
+        public Intent ReplaceExtras(Bundle bundle)
+        {
+            extras = bundle == null ? null : new Bundle(bundle);
+            return this;
+        }
+
+        public Intent PutExtra(string name, string value)
+        {
+            Ensure().PutString(name, value);
+            return this;
+        }
+
+        public Intent PutExtra(string name, string[] value)
+        {
+            Ensure().PutStringArray(name, value);
+            return this;
+        }
+
+        public Intent PutExtra(string name, int value)
+        {
+            Ensure().PutInt(name, value);
+            return this;
+        }
+
+        public Intent PutExtra(string name, long value)
+        {
+            Ensure().PutLong(name, value);
+            return this;
+        }
+
+        public Intent PutExtra(string name, bool value)
+        {
+            Ensure().PutBoolean(name, value);
+            return this;
+        }
+
+        public Intent PutExtra(string name, IParcelable value)
+        {
+            Ensure().PutParcelable(name, value);
+            return this;
+        }
+
+        public Intent PutExtra(string name, Bundle value)
+        {
+            Ensure().PutBundle(name, value);
+            return this;
+        }
+
+        public void RemoveExtra(string name) => extras?.Remove(name);
+
+        public bool HasExtra(string name) => extras != null && extras.ContainsKey(name);
+
+        public string GetStringExtra(string name) => extras?.Get(name)?.ToString();
+
+        public string[] GetStringArrayExtra(string name) => extras?.GetStringArray(name);
+
+        public int GetIntExtra(string name, int defaultValue) => extras == null ? defaultValue : extras.GetInt(name, defaultValue);
+
+        public long GetLongExtra(string name, long defaultValue) => extras == null ? defaultValue : extras.GetLong(name, defaultValue);
+
+        public bool GetBooleanExtra(string name, bool defaultValue) => extras == null ? defaultValue : extras.GetBoolean(name, defaultValue);
+
+        public IParcelable GetParcelableExtra(string name) => extras?.GetParcelable(name);
+
+        public Bundle GetBundleExtra(string name) => extras?.GetBundle(name);
+
+        public static Intent CreateChooser(Intent target, string title)
+        {
+            var chooser = new Intent(ActionChooser);
+            chooser.PutExtra(ExtraIntent, target);
+            if (title != null)
+            {
+                chooser.PutExtra(ExtraTitle, title);
+            }
+            return chooser;
+        }
+
+        /// <summary>Intent.filterEquals: same action, data, type, package, component and categories (extras ignored).</summary>
+        public bool FilterEquals(Intent other)
+        {
+            if (other == null) return false;
+            return Action == other.Action
+                && Data?.ToString() == other.Data?.ToString()
+                && Type == other.Type
+                && Package == other.Package
+                && Component?.ClassName == other.Component?.ClassName
+                && categories.OrderBy(c => c).SequenceEqual(other.categories.OrderBy(c => c));
+        }
+
+        public override string ToString()
+        {
+            var parts = new List<string>();
+            if (Action != null) parts.Add("act=" + Action);
+            if (Data != null) parts.Add("dat=" + Data);
+            if (Type != null) parts.Add("typ=" + Type);
+            if (Component != null) parts.Add("cmp=" + Component);
+            if (extras != null && !extras.IsEmpty) parts.Add("(has extras)");
+            return "Intent { " + string.Join(" ", parts) + " }";
+        }
+    }
+
+    public abstract class BroadcastReceiver : Java.Lang.Object
+    {
+        public abstract void OnReceive(Context context, Intent intent);
+    }
+
+    public class ActivityNotFoundException : Exception
+    {
+        public ActivityNotFoundException(string message)
+            : base(message)
+        {
+        }
+    }
+}
+
+namespace Android.Net
+{
+    public class Uri : Java.Lang.Object, Android.OS.IParcelable
+    {
+        readonly string text;
+
+        Uri(string text)
+        {
+            this.text = text;
+        }
+
+        public static Uri Parse(string uriString) => new Uri(uriString ?? "");
+
+        public static Uri FromFile(Java.IO.File file) => new Uri("file://" + file.AbsolutePath);
+
+        public string Scheme
+        {
+            get
+            {
+                int colon = text.IndexOf(':');
+                return colon > 0 ? text.Substring(0, colon) : null;
+            }
+        }
+
+        public string Path => System.Uri.TryCreate(text, UriKind.Absolute, out var u) ? u.AbsolutePath : text;
+
+        public string Host => System.Uri.TryCreate(text, UriKind.Absolute, out var u) ? u.Host : null;
+
+        public override string ToString() => text;
+    }
+}
+
+namespace Android.Content.PM
+{
+    public enum ScreenOrientation
+    {
+        Unspecified = -1,
+        Landscape = 0,
+        Portrait = 1,
+        User = 2,
+        Behind = 3,
+        Sensor = 4,
+        Nosensor = 5,
+        SensorLandscape = 6,
+        SensorPortrait = 7,
+        ReverseLandscape = 8,
+        ReversePortrait = 9,
+        FullSensor = 10,
+        UserLandscape = 11,
+        UserPortrait = 12,
+        FullUser = 13,
+        Locked = 14,
+    }
+
+    [Flags]
+    public enum ConfigChanges
+    {
+        Mcc = 0x1,
+        Mnc = 0x2,
+        Locale = 0x4,
+        Touchscreen = 0x8,
+        Keyboard = 0x10,
+        KeyboardHidden = 0x20,
+        Navigation = 0x40,
+        Orientation = 0x80,
+        ScreenLayout = 0x100,
+        UiMode = 0x200,
+        ScreenSize = 0x400,
+        SmallestScreenSize = 0x800,
+        Density = 0x1000,
+        LayoutDirection = 0x2000,
+        FontScale = 0x40000000,
+    }
+
+    public enum Permission
+    {
+        Denied = -1,
+        Granted = 0,
+    }
+
+    public enum LaunchMode
+    {
+        Multiple = 0,
+        SingleTop = 1,
+        SingleTask = 2,
+        SingleInstance = 3,
+    }
+
+    [Flags]
+    public enum PackageInfoFlags
+    {
+        Activities = 0x1,
+        MetaData = 0x80,
+    }
+
+    public class PackageInfo : Java.Lang.Object
+    {
+        public string PackageName { get; set; }
+
+        public string VersionName { get; set; }
+
+        public long LongVersionCode { get; set; }
+
+        public int VersionCode
+        {
+            get { return (int)LongVersionCode; }
+            set { LongVersionCode = value; }
+        }
+
+        public long FirstInstallTime { get; set; }
+
+        public long LastUpdateTime { get; set; }
+    }
+
+    public class PackageManager : Java.Lang.Object
+    {
+        internal static readonly PackageManager Instance = new PackageManager();
+
+        public class NameNotFoundException : Exception
+        {
+            public NameNotFoundException(string name)
+                : base(name)
+            {
+            }
+        }
+
+        /// <summary>Reads android:versionName / android:versionCode of the head's AndroidManifest.xml.</summary>
+        public virtual PackageInfo GetPackageInfo(string packageName, int flags)
+        {
+            if (packageName != DeviceHost.PackageName)
+            {
+                throw new NameNotFoundException(packageName);
+            }
+            long.TryParse(DeviceHost.ManifestAttribute("versionCode", true), out long code);
+            var installed = new DateTimeOffset(System.IO.Directory.GetCreationTimeUtc(DeviceHost.DataDir)).ToUnixTimeMilliseconds();
+            return new PackageInfo
+            {
+                PackageName = packageName,
+                VersionName = DeviceHost.ManifestAttribute("versionName", true) ?? "1.0",
+                LongVersionCode = code == 0 ? 1 : code,
+                FirstInstallTime = installed,
+                LastUpdateTime = installed,
+            };
+        }
+
+        public virtual PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) => GetPackageInfo(packageName, (int)flags);
+    }
+}
+
+namespace Android.Content.Res
+{
+    public enum Orientation
+    {
+        Undefined = 0,
+        Portrait = 1,
+        Landscape = 2,
+        Square = 3,
+    }
+
+    public class Configuration : Java.Lang.Object
+    {
+        public Orientation Orientation { get; set; } = Orientation.Portrait;
+
+        public int ScreenWidthDp { get; set; }
+
+        public int ScreenHeightDp { get; set; }
+
+        public int DensityDpi { get; set; }
+
+        public float FontScale { get; set; } = 1f;
+    }
+
+    public class Resources : Java.Lang.Object
+    {
+        internal static readonly Resources System = new Resources();
+
+        Resources()
+        {
+            SetOrientation(Orientation.Portrait);
+        }
+
+        public static Resources GetSystem() => System;
+
+        public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics();
+
+        public Configuration Configuration { get; } = new Configuration();
+
+        /// <summary>Turns the screen (the device calls this when an activity asks for another orientation).</summary>
+        internal void SetOrientation(Orientation orientation)
+        {
+            bool landscape = orientation == Orientation.Landscape;
+            DisplayMetrics.WidthPixels = landscape ? DeviceHost.ScreenHeightPixels : DeviceHost.ScreenWidthPixels;
+            DisplayMetrics.HeightPixels = landscape ? DeviceHost.ScreenWidthPixels : DeviceHost.ScreenHeightPixels;
+            DisplayMetrics.Density = DeviceHost.ScreenDensity;
+            DisplayMetrics.ScaledDensity = DeviceHost.ScreenDensity;
+            DisplayMetrics.DensityDpi = (int)(160 * DeviceHost.ScreenDensity);
+            DisplayMetrics.Xdpi = DisplayMetrics.Ydpi = DisplayMetrics.DensityDpi;
+            Configuration.Orientation = orientation;
+            Configuration.DensityDpi = DisplayMetrics.DensityDpi;
+            Configuration.ScreenWidthDp = (int)(DisplayMetrics.WidthPixels / DeviceHost.ScreenDensity);
+            Configuration.ScreenHeightDp = (int)(DisplayMetrics.HeightPixels / DeviceHost.ScreenDensity);
+        }
+
+        public int GetIdentifier(string name, string defType, string defPackage)
+        {
+            return name == null ? 0 : (name.GetHashCode() & 0x00FFFFFF) | 0x7F000000;
+        }
+    }
+}
+
+namespace Android.Util
+{
+    public class DisplayMetrics : Java.Lang.Object
+    {
+        public int WidthPixels { get; set; }
+
+        public int HeightPixels { get; set; }
+
+        public float Density { get; set; }
+
+        public float ScaledDensity { get; set; }
+
+        public int DensityDpi { get; set; }
+
+        public float Xdpi { get; set; }
+
+        public float Ydpi { get; set; }
+    }
+}
