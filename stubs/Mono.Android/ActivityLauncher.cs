@@ -22,6 +22,12 @@ namespace AndroidDevice.Host
         {
             if (intent == null) throw new ArgumentNullException(nameof(intent));
             var copy = new Intent(intent);
+            if (copy.Component?.Type == null)
+            {
+                // Another app handles it: resolved (and recorded) at once, as startActivity resolves synchronously.
+                RecordOutside(copy);
+                return;
+            }
             DeviceHost.MainLoop.Post(() => StartNow(copy));
         }
 
@@ -169,6 +175,9 @@ namespace AndroidDevice.Host
                 AppClosed?.Invoke();
             }
         }
+
+        /// <summary>True when the top activity is resumed (the app is on screen, not sent home).</summary>
+        public static bool IsInForeground => DeviceHost.TopActivity?.Resumed == true;
 
         /// <summary>The back key: goes to the top activity.</summary>
         public static void BackPressed()

@@ -1,18 +1,14 @@
 // Stand-in for Xamarin.Essentials.DeviceDisplay: the Android device stand-in's screen metrics and orientation, its keep-screen-on setting and display-change notice.
 using System;
-using System.Threading;
 using Android.App;
+using AndroidDevice.Host;
 
 namespace Xamarin.Essentials
 {
     public static class DeviceDisplay
     {
-        // How often the screen is checked for a change while someone listens.
-        private const int WatchIntervalMilliseconds = 250;
-
         private static readonly object Locker = new object();
         private static EventHandler<DisplayInfoChangedEventArgs> mainDisplayInfoChanged;
-        private static Timer watchTimer;
         private static DisplayInfo lastDisplayInfo;
         private static bool keepScreenOn;
 
@@ -54,8 +50,9 @@ namespace Xamarin.Essentials
         }
 
         /// <summary>
-        /// Raised on the main thread when the screen's size, density or orientation changes.
-        /// The screen is watched only while there are listeners.
+        /// Raised on the main thread when the screen's size, density or orientation changes (the
+        /// device turns it when an activity asks for another orientation). The device is listened
+        /// to only while there are listeners here.
         /// </summary>
         public static event EventHandler<DisplayInfoChangedEventArgs> MainDisplayInfoChanged
         {
@@ -76,7 +73,7 @@ namespace Xamarin.Essentials
                             // No screen to read yet: the first reading will count as a change.
                             lastDisplayInfo = default;
                         }
-                        watchTimer = new Timer(CheckForChange, null, WatchIntervalMilliseconds, WatchIntervalMilliseconds);
+                        ActivityLauncher.OrientationChanged += OnDeviceOrientationChanged;
                     }
                 }
             }
@@ -85,36 +82,23 @@ namespace Xamarin.Essentials
                 lock (Locker)
                 {
                     mainDisplayInfoChanged -= value;
-                    if (mainDisplayInfoChanged == null && watchTimer != null)
+                    if (mainDisplayInfoChanged == null)
                     {
-                        watchTimer.Dispose();
-                        watchTimer = null;
+                        ActivityLauncher.OrientationChanged -= OnDeviceOrientationChanged;
                     }
                 }
             }
         }
 
-        private static void CheckForChange(object state)
+        /// <summary>
+        /// Called by the device on its main thread after the screen turned.
+        /// </summary>
+        private static void OnDeviceOrientationChanged(Android.Content.Res.Orientation orientation)
         {
             EventHandler<DisplayInfoChangedEventArgs> handlers;
-            DisplayInfo current;
+            var current = MainDisplayInfo;
             lock (Locker)
             {
-                if (mainDisplayInfoChanged == null)
-                {
-                    return;
-                }
-
-                try
-                {
-                    current = MainDisplayInfo;
-                }
-                catch (Exception)
-                {
-                    // The device is between states (e.g. shutting down); look again next time.
-                    return;
-                }
-
                 if (current.Width == lastDisplayInfo.Width
                     && current.Height == lastDisplayInfo.Height
                     && current.Density == lastDisplayInfo.Density

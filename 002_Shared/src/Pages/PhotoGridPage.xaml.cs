@@ -262,8 +262,8 @@ namespace Shared.Pages
         public void CreateImageCells()
         {
             this.imageCells = new List<ImageCellModel>();
-            ImageSource checkMarkSource = ImageSource.FromResource("Shared.Images.CheckMarkBlack.png", null);
-            ImageSource emptyCheckBoxSource = ImageSource.FromResource("Shared.Images.EmptyCheckbox.png", null);
+            ImageSource checkMarkSource = ImageSource.FromResource("Shared.Images.CheckMarkBlack.png");
+            ImageSource emptyCheckBoxSource = ImageSource.FromResource("Shared.Images.EmptyCheckbox.png");
             List<string> photoList = AppSettings.MasterPhotoList;
 
             // Compared before the add tile and blank are inserted, so the counts match only when
@@ -300,11 +300,11 @@ namespace Shared.Pages
                 }
                 else if (p == "AddDevicePhoto")
                 {
-                    imageSource = ImageSource.FromResource("Shared.Images.AddCircle.png", null);
+                    imageSource = ImageSource.FromResource("Shared.Images.AddCircle.png");
                 }
                 else
                 {
-                    imageSource = ImageSource.FromResource("Shared.Images." + p + ".jpg", null);
+                    imageSource = ImageSource.FromResource("Shared.Images." + p + ".jpg");
                 }
 
                 this.imageCells.Add(new ImageCellModel

@@ -17,7 +17,7 @@ namespace Shared.Services
         {
             // maxResults=50 is the most one page returns, and nextPageToken is never followed, so
             // only the first 50 playlist items are read.
-            var apiUrl = "https://www.googleapis.com/youtube/v3/playlistItems?part=snippet&maxResults=50&playlistId=YOUR_PLAYLIST_ID&key=YOUR_YOUTUBE_API_KEY";
+            var apiUrl = (Environment.GetEnvironmentVariable("YOUTUBE_API_BASE_URL") ?? "https://www.googleapis.com") + "/youtube/v3/playlistItems?part=snippet&maxResults=50&playlistId=YOUR_PLAYLIST_ID&key=YOUR_YOUTUBE_API_KEY";
             var httpClient = new HttpClient();
             var youTubeRssEntries = new List<YouTubeVideoData>();
 

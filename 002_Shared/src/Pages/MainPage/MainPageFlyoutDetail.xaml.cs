@@ -46,7 +46,7 @@ namespace Shared.Pages.MainPage
 
             InitializeComponent();
 
-            WeatherButton.Source = ImageSource.FromResource("Shared.Images.WeatherIcons.rain-snow-showers-day.png", null);
+            WeatherButton.Source = ImageSource.FromResource("Shared.Images.WeatherIcons.rain-snow-showers-day.png");
 
             AnimatedCountdownStackLayout.BindingContext = new AnimatedCountdownViewModel();
 

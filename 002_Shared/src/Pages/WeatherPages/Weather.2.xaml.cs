@@ -1,9 +1,6 @@
 using System;
 using Microsoft.AppCenter.Analytics;
-using Shared.Models.Weather;
-using Shared.Pages.SettingsPages;
 using Shared.Pages.WeatherPages.ViewModels;
-using WeatherLibrary;
 using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;

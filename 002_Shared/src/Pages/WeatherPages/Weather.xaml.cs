@@ -1,7 +1,6 @@
 using Microsoft.AppCenter.Analytics;
 using Shared.FrameworkOverrides;
 using Shared.Pages.MainPage;
-using Shared.Pages.WeatherPages.Models;
 using Shared.Pages.WeatherPages.Services;
 using Shared.Pages.WeatherPages.ViewModels;
 using Syncfusion.Pdf;

@@ -38,11 +38,11 @@ namespace Shared.Pages.WeatherPages.Services
                 string? weatherApiDataJsonFromWeb = null;
 
                 IMyOwnNetService? myOwnNetService = DependencyService.Get<IMyOwnNetService>();
-                // The platform service supplies the handler. The requests below use absolute URLs,
-                // so BaseAddress does not shape them.
+                // The platform service supplies the handler. The requests below are relative to
+                // BaseAddress, which WEATHER_API_BASE_URL can point at another server.
                 var httpClient = new System.Net.Http.HttpClient(myOwnNetService.GetHttpClientHandler())
                 {
-                    BaseAddress = new Uri("https://weather.visualcrossing.com"),       //This is in case of Android OS. There is a service in platform that sets this.
+                    BaseAddress = new Uri(Environment.GetEnvironmentVariable("WEATHER_API_BASE_URL") ?? "https://weather.visualcrossing.com"),       //This is in case of Android OS. There is a service in platform that sets this.
                 };
 
                 using (httpClient)
@@ -53,11 +53,11 @@ namespace Shared.Pages.WeatherPages.Services
                     // Newer ones are queried as "latitude,longitude".
                     if(weatherLocationInfo.WeatherLocation.IsLegacyWeatherLocation)
                     {
-                        weatherApiDataJsonFromWeb = await httpClient.GetStringAsync($"https://weather.visualcrossing.com/VisualCrossingWebServices/rest/services/timeline/{System.Web.HttpUtility.UrlEncode(weatherLocation)}?&unitGroup={weatherLocationInfo.UnitGroup}&include=hours%2Cdays%2Ccurrent&key=YOUR_VISUALCROSSING_API_KEY&contentType=json");
+                        weatherApiDataJsonFromWeb = await httpClient.GetStringAsync($"VisualCrossingWebServices/rest/services/timeline/{System.Web.HttpUtility.UrlEncode(weatherLocation)}?&unitGroup={weatherLocationInfo.UnitGroup}&include=hours%2Cdays%2Ccurrent&key=YOUR_VISUALCROSSING_API_KEY&contentType=json");
                     }
                     else
                     {
-                        weatherApiDataJsonFromWeb = await httpClient.GetStringAsync($"https://weather.visualcrossing.com/VisualCrossingWebServices/rest/services/timeline/{System.Web.HttpUtility.UrlEncode($"{weatherLocationInfo.WeatherLocation.Latitude},{weatherLocationInfo.WeatherLocation.Longitude}")}?&unitGroup={weatherLocationInfo.UnitGroup}&include=hours%2Cdays%2Ccurrent&key=YOUR_VISUALCROSSING_API_KEY&contentType=json");
+                        weatherApiDataJsonFromWeb = await httpClient.GetStringAsync($"VisualCrossingWebServices/rest/services/timeline/{System.Web.HttpUtility.UrlEncode($"{weatherLocationInfo.WeatherLocation.Latitude},{weatherLocationInfo.WeatherLocation.Longitude}")}?&unitGroup={weatherLocationInfo.UnitGroup}&include=hours%2Cdays%2Ccurrent&key=YOUR_VISUALCROSSING_API_KEY&contentType=json");
                     }
                 }
 
