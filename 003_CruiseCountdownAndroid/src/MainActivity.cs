@@ -8,6 +8,7 @@ using Shared.Models;
 using Shared.Pages;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+using static SharedAndroid.NotificationHelper;
 
 namespace CruiseCountdown.Android
 {
@@ -19,8 +20,6 @@ namespace CruiseCountdown.Android
         ConfigurationChanges = ConfigChanges.ScreenSize | ConfigChanges.Orientation)]
     public class MainActivity : FormsAppCompatActivity
     {
-        public const string NotificationNameExtra = "NotificationName";
-
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);

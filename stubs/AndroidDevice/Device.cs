@@ -191,6 +191,7 @@ namespace AndroidDevice
                     p.AppendLine("[screen error] " + e.GetType().Name + ": " + e.Message);
                 }
                 p.PrintOverlays(FormsHost.Dialogs);
+                p.PrintWidgets();
                 return p;
             });
             lastItems = printer.Items;

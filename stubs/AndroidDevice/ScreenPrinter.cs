@@ -148,6 +148,18 @@ namespace AndroidDevice
             }
         }
 
+        /// <summary>The widgets placed on the home screen, one line each.</summary>
+        public void PrintWidgets()
+        {
+            lock (DeviceHost.Widgets)
+            {
+                foreach (var widget in DeviceHost.Widgets)
+                {
+                    text.AppendLine("[widget] " + widget);
+                }
+            }
+        }
+
         public void AppendLine(string line) => text.AppendLine(line);
 
         static void LayOut(Page root)

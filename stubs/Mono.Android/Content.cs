@@ -82,8 +82,38 @@ namespace Android.Content
             this.className = className;
         }
 
-        /// <summary>The .NET type of the activity or receiver (null when named by string only).</summary>
-        public Type Type { get; }
+        public ComponentName(Context context, string className)
+            : this(context?.PackageName ?? DeviceHost.PackageName, className)
+        {
+        }
+
+        Type type;
+        bool resolved;
+
+        /// <summary>
+        /// The .NET type of the activity or receiver; a class name of this app's package is resolved to its type the way
+        /// the system finds a component by name (null when it names another app's component).
+        /// </summary>
+        public Type Type
+        {
+            get
+            {
+                if (!resolved)
+                {
+                    resolved = true;
+                    if (type == null && className != null && PackageName == DeviceHost.PackageName)
+                    {
+                        type = PackageManager.ResolveClass(className);
+                    }
+                }
+                return type;
+            }
+            private set
+            {
+                type = value;
+                resolved = true;
+            }
+        }
 
         public string PackageName { get; }
 
@@ -222,6 +252,18 @@ namespace Android.Content
         public Intent SetClass(Context packageContext, Type type)
         {
             Component = new ComponentName(packageContext, type);
+            return this;
+        }
+
+        public Intent SetClassName(string packageName, string className)
+        {
+            Component = new ComponentName(packageName, className);
+            return this;
+        }
+
+        public Intent SetClassName(Context packageContext, string className)
+        {
+            Component = new ComponentName(packageContext, className);
             return this;
         }
 
@@ -488,7 +530,19 @@ namespace Android.Content.PM
 
         public long FirstInstallTime { get; set; }
 
+        /// <summary>The manifest's activities (filled when asked for with PackageInfoFlags.Activities).</summary>
+        public ActivityInfo[] Activities { get; set; }
+
         public long LastUpdateTime { get; set; }
+    }
+
+    public class ActivityInfo : Java.Lang.Object
+    {
+        public string Name { get; set; }
+
+        public string PackageName { get; set; }
+
+        public bool Exported { get; set; }
     }
 
     public class PackageManager : Java.Lang.Object
@@ -522,7 +576,90 @@ namespace Android.Content.PM
             };
         }
 
-        public virtual PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags) => GetPackageInfo(packageName, (int)flags);
+        public virtual PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags)
+        {
+            var info = GetPackageInfo(packageName, (int)flags);
+            if ((flags & PackageInfoFlags.Activities) != 0)
+            {
+                var application = DeviceHost.Manifest?.Root?.Element("application");
+                info.Activities = application == null ? new ActivityInfo[0] : application.Elements("activity")
+                    .Select(a => new ActivityInfo
+                    {
+                        Name = (string)a.Attribute(DeviceHost.AndroidNs + "name"),
+                        PackageName = packageName,
+                        Exported = (string)a.Attribute(DeviceHost.AndroidNs + "exported") == "true",
+                    })
+                    .Where(a => a.Name != null)
+                    .ToArray();
+            }
+            return info;
+        }
+
+        /// <summary>The launcher's intent for the package: its MainLauncher activity (null for another app's package).</summary>
+        public virtual Intent GetLaunchIntentForPackage(string packageName)
+        {
+            if (packageName != DeviceHost.PackageName)
+            {
+                return null;
+            }
+            var launcher = AppTypes().FirstOrDefault(t => typeof(Android.App.Activity).IsAssignableFrom(t)
+                && System.Reflection.CustomAttributeExtensions.GetCustomAttribute<Android.App.ActivityAttribute>(t)?.MainLauncher == true);
+            if (launcher == null)
+            {
+                return null;
+            }
+            var intent = new Intent(Intent.ActionMain);
+            intent.AddCategory(Intent.CategoryLauncher);
+            intent.SetClass(Android.App.Application.Context, launcher);
+            intent.AddFlags(ActivityFlags.NewTask);
+            return intent;
+        }
+
+        /// <summary>
+        /// Finds the app's class a component name gives (device side, not an Android member): the [Activity(Name)] or
+        /// [BroadcastReceiver(Name)], the .NET full name, or the Java name Xamarin.Android gives a type without one
+        /// (its namespace in lower case, maybe behind a generated package prefix, then the type name).
+        /// </summary>
+        internal static Type ResolveClass(string className)
+        {
+            var types = AppTypes().Where(t => typeof(Java.Lang.Object).IsAssignableFrom(t) && !t.IsAbstract).ToList();
+            return types.FirstOrDefault(t => System.Reflection.CustomAttributeExtensions.GetCustomAttribute<Android.App.ActivityAttribute>(t)?.Name == className
+                    || System.Reflection.CustomAttributeExtensions.GetCustomAttribute<Android.App.BroadcastReceiverAttribute>(t)?.Name == className)
+                ?? types.FirstOrDefault(t => t.FullName == className)
+                ?? types.FirstOrDefault(t =>
+                {
+                    string javaName = (t.Namespace ?? "").ToLowerInvariant() + "." + t.Name;
+                    return className == javaName || className.EndsWith("." + javaName, StringComparison.Ordinal);
+                });
+        }
+
+        /// <summary>The types of the app's assemblies (the head first, then the other loaded non-framework assemblies).</summary>
+        static IEnumerable<Type> AppTypes()
+        {
+            var assemblies = AppDomain.CurrentDomain.GetAssemblies()
+                .Where(a => !a.IsDynamic && !a.GetName().Name.StartsWith("System", StringComparison.Ordinal) && !a.GetName().Name.StartsWith("Microsoft.", StringComparison.Ordinal))
+                .OrderBy(a => a == DeviceHost.HeadAssembly ? 0 : 1);
+            foreach (var assembly in assemblies)
+            {
+                Type[] types;
+                try
+                {
+                    types = assembly.GetTypes();
+                }
+                catch (System.Reflection.ReflectionTypeLoadException e)
+                {
+                    types = e.Types.Where(t => t != null).ToArray();
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
+                foreach (var type in types)
+                {
+                    yield return type;
+                }
+            }
+        }
     }
 }
 

@@ -1,5 +1,5 @@
 // Stand-in for the Android device itself (not an Android API): the device state that the Android stand-in types share —
-// data folder, main-thread loop, activity back stack, posted notifications, alarms and "opened in another app" records.
+// data folder, main-thread loop, activity back stack, posted notifications, alarms, home-screen widgets and "opened in another app" records.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -74,6 +74,34 @@ namespace AndroidDevice.Host
             var target = Operation?.Intent?.Component?.ClassName ?? Operation?.Intent?.Action ?? "?";
             return DueUtc.ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss") + (Repeat.HasValue ? " every " + Repeat.Value : "")
                 + " " + (Operation?.Kind.ToString() ?? "") + " " + target;
+        }
+    }
+
+    /// <summary>A widget placed on the home screen (AppWidgetManager.RequestPinAppWidget) and what it shows.</summary>
+    public class PlacedWidget
+    {
+        public int Id { get; set; }
+        public ComponentName Provider { get; set; }
+        public Android.Widget.RemoteViews Views { get; set; }
+
+        public override string ToString()
+        {
+            string name = Provider?.Type?.Name ?? Provider?.ClassName ?? "?";
+            if (Views == null)
+            {
+                return name + ": (empty)";
+            }
+            var parts = new List<string>(Views.Texts.Where(t => !string.IsNullOrEmpty(t)));
+            foreach (var image in Views.Images.Where(i => !string.IsNullOrEmpty(i)))
+            {
+                parts.Add("picture " + image.Substring(image.LastIndexOf('/') + 1));
+            }
+            if (Views.Ints.TryGetValue("setBackgroundColor", out int color) || Views.Ints.TryGetValue("setColorFilter", out color))
+            {
+                uint argb = (uint)color;
+                parts.Add("colour #" + (argb >> 24 == 0xFF ? (argb & 0xFFFFFF).ToString("X6") : argb.ToString("X8")));
+            }
+            return name + ": " + string.Join(", ", parts);
         }
     }
 
@@ -157,6 +185,9 @@ namespace AndroidDevice.Host
 
         public static List<ScheduledAlarm> Alarms { get; } = new List<ScheduledAlarm>();
 
+        /// <summary>The widgets on the home screen.</summary>
+        public static List<PlacedWidget> Widgets { get; } = new List<PlacedWidget>();
+
         /// <summary>Uncaught exceptions from work on the main loop (a real device would crash); the screen printer shows them.</summary>
         public static List<Exception> Crashes { get; } = new List<Exception>();
 
@@ -235,6 +266,7 @@ namespace AndroidDevice.Host
             lock (Notifications) Notifications.Clear();
             lock (NotificationChannels) NotificationChannels.Clear();
             lock (Alarms) Alarms.Clear();
+            lock (Widgets) Widgets.Clear();
             lock (Crashes) Crashes.Clear();
             RunningApplication = null;
             PendingIntent.Registry.Clear();
