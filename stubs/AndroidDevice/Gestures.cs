@@ -309,7 +309,10 @@ namespace AndroidDevice
                         if (index < 0) index = names.FindIndex(n => string.Equals(n, value, StringComparison.OrdinalIgnoreCase));
                         if (index < 0 && int.TryParse(value, out int number) && number >= 1 && number <= names.Count) index = number - 1;
                         if (index < 0) throw new DeviceCommandException("the picker has no item \"" + value + "\"");
+                        // The picker dialog takes the focus while it is open, as on Android.
+                        Focus(picker, true);
                         picker.SelectedIndex = index;
+                        Focus(picker, false);
                         return;
                     }
                 case DatePicker datePicker:
@@ -317,14 +320,18 @@ namespace AndroidDevice
                     {
                         throw new DeviceCommandException("give the date as yyyy-MM-dd");
                     }
+                    Focus(datePicker, true);
                     datePicker.Date = date;
+                    Focus(datePicker, false);
                     return;
                 case TimePicker timePicker:
                     if (!TimeSpan.TryParseExact(value, @"h\:mm", CultureInfo.InvariantCulture, out var time))
                     {
                         throw new DeviceCommandException("give the time as HH:mm");
                     }
+                    Focus(timePicker, true);
                     timePicker.Time = time;
+                    Focus(timePicker, false);
                     return;
                 case Slider slider:
                     slider.Value = ParseNumber(value);

@@ -115,7 +115,7 @@ namespace Firebase.Database
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
                 using (AcquireFileLock(file + ".lock"))
                 {
-                    var root = File.Exists(file) ? Load(file) : new JObject();
+                    var root = File.Exists(file) ? Load(file) : Seed();
                     var result = action(root);
                     if (save)
                     {
@@ -126,6 +126,13 @@ namespace Firebase.Database
                     return result;
                 }
             }
+        }
+
+        /// <summary>A database not written yet starts from its seed, seed/&lt;name&gt;.json beside this assembly, if there is one.</summary>
+        private JObject Seed()
+        {
+            var seed = Path.Combine(Path.GetDirectoryName(typeof(FirebaseStore).Assembly.Location), "seed", fileName.Substring("firebase-".Length));
+            return File.Exists(seed) ? Load(seed) : new JObject();
         }
 
         /// <summary>Reads the tree keeping date-like strings as strings (Newtonsoft would turn them into dates).</summary>

@@ -81,8 +81,10 @@ namespace Microsoft.Toolkit.Parsers.Rss
 
         private static RssSchema ParseAtomEntry(XElement entry)
         {
-            var summary = Child(entry, "summary");
-            var content = Child(entry, "content");
+            var summaryElement = ChildElement(entry, "summary");
+            var contentElement = ChildElement(entry, "content");
+            var summary = summaryElement?.Value;
+            var content = contentElement?.Value;
             var links = entry.Elements().Where(e => e.Name.LocalName == "link").ToList();
             var alternate = links.FirstOrDefault(l => ((string)l.Attribute("rel") ?? "alternate") == "alternate") ?? links.FirstOrDefault();
             var author = entry.Elements().FirstOrDefault(e => e.Name.LocalName == "author");
@@ -90,8 +92,8 @@ namespace Microsoft.Toolkit.Parsers.Rss
 
             return Finish(new RssSchema
             {
-                Title = PlainText(Child(entry, "title")),
-                Summary = PlainText(!string.IsNullOrWhiteSpace(summary) ? summary : MediaDescription(entry) ?? content),
+                Title = AtomText(ChildElement(entry, "title")),
+                Summary = !string.IsNullOrWhiteSpace(summary) ? AtomText(summaryElement) : PlainText(MediaDescription(entry)) ?? AtomText(contentElement),
                 Content = !string.IsNullOrWhiteSpace(content) ? content : summary,
                 FeedUrl = ((string)alternate?.Attribute("href"))?.Trim(),
                 Author = PlainText(author == null ? null : Child(author, "name") ?? author.Value),
@@ -106,13 +108,19 @@ namespace Microsoft.Toolkit.Parsers.Rss
         }
 
         /// <summary>
-        /// Fills the image and media fields. Images, in order of preference: media:thumbnail,
-        /// image media:content, image enclosures, then the first &lt;img&gt; of the content and of the
+        /// Fills the image and media fields and empty text fields. Images, in order of preference: media:thumbnail,
+        /// image media:content, image enclosures, then the &lt;img&gt; tags of the content and of the
         /// description. ImageUrl is the first, ExtraImageUrl the next different one. MediaUrl is the
         /// first enclosure or media:content that is not an image.
         /// </summary>
         private static RssSchema Finish(RssSchema schema, XElement item, IEnumerable<(string Url, string Type)> enclosures, string content, string description)
         {
+            // Missing text is empty, so callers can use it directly; missing links stay null.
+            schema.Title = schema.Title ?? string.Empty;
+            schema.Summary = schema.Summary ?? string.Empty;
+            schema.Content = schema.Content ?? string.Empty;
+            schema.Author = schema.Author ?? string.Empty;
+
             var images = new List<string>();
             var media = new List<string>();
 
@@ -140,8 +148,8 @@ namespace Microsoft.Toolkit.Parsers.Rss
                 }
             }
 
-            images.AddRange(FirstImage(content));
-            images.AddRange(FirstImage(description));
+            images.AddRange(ImagesIn(content));
+            images.AddRange(ImagesIn(description));
 
             var distinctImages = images.Where(u => !string.IsNullOrWhiteSpace(u)).Select(u => WebUtility.HtmlDecode(u.Trim())).Distinct().ToList();
             schema.ImageUrl = distinctImages.FirstOrDefault();
@@ -152,18 +160,13 @@ namespace Microsoft.Toolkit.Parsers.Rss
             return schema;
         }
 
-        private static IEnumerable<string> FirstImage(string html)
+        private static IEnumerable<string> ImagesIn(string html)
         {
             if (string.IsNullOrEmpty(html))
             {
-                yield break;
+                return Enumerable.Empty<string>();
             }
-
-            var match = ImgTag.Match(html);
-            if (match.Success)
-            {
-                yield return match.Groups[1].Value;
-            }
+            return ImgTag.Matches(html).Cast<System.Text.RegularExpressions.Match>().Select(m => m.Groups[1].Value);
         }
 
         private static bool IsImage(string medium, string type, string url)
@@ -195,7 +198,27 @@ namespace Microsoft.Toolkit.Parsers.Rss
 
         private static string Child(XElement parent, string localName)
         {
-            return parent.Elements().FirstOrDefault(e => e.Name.LocalName == localName)?.Value;
+            return ChildElement(parent, localName)?.Value;
+        }
+
+        private static XElement ChildElement(XElement parent, string localName)
+        {
+            return parent.Elements().FirstOrDefault(e => e.Name.LocalName == localName);
+        }
+
+        /// <summary>An Atom text construct as plain text: type "html" is HTML, "text" (the default) and "xhtml" are taken as they read.</summary>
+        private static string AtomText(XElement element)
+        {
+            if (element == null)
+            {
+                return null;
+            }
+
+            if ((string)element.Attribute("type") == "html")
+            {
+                return PlainText(element.Value);
+            }
+            return Spaces.Replace(element.Value, " ").Trim();
         }
 
         private static string PlainText(string html)

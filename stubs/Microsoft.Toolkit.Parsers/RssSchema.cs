@@ -4,7 +4,7 @@ using System.Collections.Generic;
 
 namespace Microsoft.Toolkit.Parsers.Rss
 {
-    /// <summary>One item of an RSS or Atom feed.</summary>
+    /// <summary>One item of an RSS or Atom feed. As parsed, missing text fields are empty and missing URLs are null.</summary>
     public class RssSchema : SchemaBase
     {
         public string Title { get; set; }

@@ -2,4 +2,3 @@
 using Xamarin.Forms;
 
 [assembly: XmlnsDefinition("http://xamarin.com/schemas/2020/toolkit", "Xamarin.CommunityToolkit.UI.Views")]
-[assembly: XmlnsPrefix("http://xamarin.com/schemas/2020/toolkit", "xct")]
