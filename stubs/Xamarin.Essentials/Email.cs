@@ -98,24 +98,11 @@ namespace Xamarin.Essentials
         public List<EmailAttachment> Attachments { get; set; } = new List<EmailAttachment>();
     }
 
-    public class EmailAttachment
+    public class EmailAttachment : FileBase
     {
         public EmailAttachment(string fullPath)
+            : base(fullPath)
         {
-            if (fullPath == null)
-            {
-                throw new ArgumentNullException(nameof(fullPath));
-            }
-
-            FullPath = fullPath;
-            FileName = Path.GetFileName(fullPath);
-            ContentType = MimeTypes.FromFileName(fullPath);
         }
-
-        public string FullPath { get; }
-
-        public string FileName { get; }
-
-        public string ContentType { get; }
     }
 }

@@ -106,9 +106,20 @@ namespace Xamarin.Essentials
         public Rectangle PresentationSourceBounds { get; set; } = Rectangle.Empty;
     }
 
-    public class ShareFile
+    public class ShareFile : FileBase
     {
         public ShareFile(string fullPath)
+            : base(fullPath)
+        {
+        }
+    }
+
+    /// <summary>
+    /// A file handed to another app (a share sheet or a mail composer): its path, name and content type.
+    /// </summary>
+    public class FileBase
+    {
+        public FileBase(string fullPath)
         {
             if (fullPath == null)
             {
