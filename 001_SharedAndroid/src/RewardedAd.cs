@@ -24,6 +24,12 @@ namespace SharedAndroid
 
         public bool IsLoaded => ad.IsLoaded;
 
-        public Task<bool> StartRewardedVideoAd() => ad.ShowAsync();
+        public async Task<bool> StartRewardedVideoAd()
+        {
+            bool rewarded = await ad.ShowAsync();
+            // As the platform ad does once it closes, the next ad of the same unit loads, for callers that show several.
+            ad.LoadAd(ad.UnitId);
+            return rewarded;
+        }
     }
 }

@@ -246,6 +246,18 @@ namespace AndroidDevice
                     case "toggle":
                         Toggle(Find(rest, null));
                         break;
+                    case "swipe":
+                        {
+                            SplitTarget(rest, out string direction, out string target);
+                            if (!Enum.TryParse(direction, true, out SwipeDirection swipeDirection))
+                            {
+                                throw new DeviceCommandException("swipe needs a direction: left, right, up or down");
+                            }
+                            var page = CurrentPage;
+                            var item = target.Length == 0 ? null : Find(target, null);
+                            Loop.Invoke(() => Gestures.Swipe(page, item, swipeDirection));
+                            break;
+                        }
                     case "pick":
                         {
                             SplitTarget(rest, out string target, out string value);
@@ -327,6 +339,7 @@ namespace AndroidDevice
             "  tap N|TEXT             tap item N (or the first item showing TEXT)\n" +
             "  type N TEXT            type TEXT into entry N (replaces its text; Completed fires)\n" +
             "  toggle N               flip switch/checkbox N\n" +
+            "  swipe DIR [N|TEXT]     swipe left/right/up/down across item N (or the screen)\n" +
             "  pick N VALUE|INDEX     choose in picker N (item text or 1-based number), date yyyy-MM-dd, time HH:mm, slider/stepper value\n" +
             "  back                   the back key\n" +
             "  flyout                 open/close the flyout menu\n" +

@@ -264,6 +264,43 @@ namespace AndroidDevice
             throw new DeviceCommandException("you can't type into that");
         }
 
+        /// <summary>
+        /// A swipe across the item (or, with no item, across the screen): the nearest view (the item's, or else the
+        /// top-most on the page) with a swipe recognizer for that direction gets it.
+        /// </summary>
+        public static void Swipe(Page page, ScreenItem item, SwipeDirection direction)
+        {
+            bool Takes(Element e) => e is View v && v.GestureRecognizers.OfType<SwipeGestureRecognizer>().Any(r => r.Direction.HasFlag(direction));
+            Element current = item?.Target as Element;
+            while (current != null && !Takes(current))
+            {
+                current = current.Parent;
+            }
+            if (item == null)
+            {
+                // Later children are drawn on top, so the last visible taker in the tree is the top-most.
+                current = Descendants(page).LastOrDefault(Takes);
+            }
+            if (!(current is View view)) throw new DeviceCommandException("nothing there takes a swipe " + direction.ToString().ToLowerInvariant());
+            foreach (var recognizer in view.GestureRecognizers.OfType<SwipeGestureRecognizer>().Where(r => r.Direction.HasFlag(direction)).ToList())
+            {
+                recognizer.SendSwiped(view, direction);
+            }
+        }
+
+        static System.Collections.Generic.IEnumerable<Element> Descendants(Element element)
+        {
+            if (element is VisualElement visual && !visual.IsVisible) yield break;
+            yield return element;
+            foreach (var child in ((IElementController)element).LogicalChildren)
+            {
+                foreach (var descendant in Descendants(child))
+                {
+                    yield return descendant;
+                }
+            }
+        }
+
         public static void Toggle(ScreenItem item)
         {
             RequireEnabled(item.Target);

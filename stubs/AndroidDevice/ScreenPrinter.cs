@@ -170,6 +170,31 @@ namespace AndroidDevice
             {
                 root.Layout(bounds);
             }
+            LayOutFlyouts(root);
+        }
+
+        /// <summary>
+        /// Android's flyout renderer gives a FlyoutPage's detail the page's whole area and its drawer the height and
+        /// at most 320 wide (FlyoutPage lays its two pages out to these bounds only).
+        /// </summary>
+        static void LayOutFlyouts(Page page)
+        {
+            if (page is FlyoutPage flyout && page.Width > 0 && page.Height > 0)
+            {
+                var controller = (IFlyoutPageController)flyout;
+                var detail = new Rectangle(0, 0, page.Width, page.Height);
+                var drawer = new Rectangle(0, 0, Math.Min(page.Width, 320), page.Height);
+                if (controller.DetailBounds != detail || controller.FlyoutBounds != drawer)
+                {
+                    controller.DetailBounds = detail;
+                    controller.FlyoutBounds = drawer;
+                    flyout.ForceLayout();
+                }
+            }
+            foreach (var child in ((IElementController)page).LogicalChildren.OfType<Page>())
+            {
+                LayOutFlyouts(child);
+            }
         }
 
         static void CollectVisible(Page page, List<Page> into)
@@ -257,7 +282,7 @@ namespace AndroidDevice
             else if (HasTap(view))
             {
                 string summary = Summary(view);
-                Add(depth, view, view.GetType().Name, summary, view.GetType().Name + " (tappable)" + (summary.Length > 0 ? ": " + summary : "") + Flags(view));
+                Add(depth, view, view.GetType().Name, summary, view.GetType().Name + " (tappable)" + (summary.Length > 0 ? ": " + summary : Swatch(view)) + Flags(view));
                 childDepth = depth + 1;
             }
             if (IsLeaf(view)) return;
@@ -267,7 +292,7 @@ namespace AndroidDevice
             }
         }
 
-        static string Flags(View view) => view.IsEnabled ? "" : " (disabled)";
+        static string Flags(View view) => (view.IsEnabled ? "" : " (disabled)") + (view.Opacity < 1 ? " opacity=" + Num(view.Opacity) : "");
 
         static bool IsLeaf(View view) =>
             view is Label || view is Button || view is InputView || view is Switch || view is CheckBox || view is Picker
@@ -334,7 +359,7 @@ namespace AndroidDevice
                         return D(view, t, Quote(t));
                     }
                 case Button button:
-                    return D(view, button.Text, Quote(button.Text) + (button.ImageSource != null ? " image=" + Source(button.ImageSource) : ""));
+                    return D(view, button.Text, Quote(button.Text) + (button.ImageSource != null ? " image=" + Source(button.ImageSource) : string.IsNullOrEmpty(button.Text) ? Swatch(view) : ""));
                 case ImageButton imageButton:
                     return D(view, Source(imageButton.Source), "source=" + Source(imageButton.Source));
                 case SearchBar searchBar:
@@ -426,6 +451,14 @@ namespace AndroidDevice
             return D(view, main ?? "", string.Join(" ", parts));
         }
 
+        /// <summary>What a view with no text or image shows: its colour (a colour swatch), as "#rrggbb".</summary>
+        static string Swatch(View view)
+        {
+            var c = view.BackgroundColor;
+            if (c.IsDefault || c.A == 0) return "";
+            return string.Format(CultureInfo.InvariantCulture, " color=#{0:x2}{1:x2}{2:x2}", (int)Math.Round(c.R * 255), (int)Math.Round(c.G * 255), (int)Math.Round(c.B * 255));
+        }
+
         static string Placeholder(string placeholder) => string.IsNullOrEmpty(placeholder) ? "" : " placeholder=" + Quote(placeholder);
 
         static string Num(double value) => value.ToString("0.##", CultureInfo.InvariantCulture);
@@ -470,23 +503,27 @@ namespace AndroidDevice
                     return "font:" + font.Glyph;
                 case StreamImageSource stream:
                     {
-                        // ImageSource.FromResource keeps the resource name in its stream delegate's closure.
-                        var target = stream.Stream?.Target;
-                        if (target != null)
-                        {
-                            foreach (var field in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                            {
-                                if (field.FieldType == typeof(string) && field.GetValue(target) is string name && name.Length > 0)
-                                {
-                                    return "resource:" + name;
-                                }
-                            }
-                        }
-                        return "stream";
+                        // ImageSource.FromResource keeps the resource name in its stream delegate's closure
+                        // (FromStream wraps that delegate in another one).
+                        string name = ClosureString(stream.Stream, 3);
+                        return name != null ? "resource:" + name : "stream";
                     }
                 default:
                     return source.GetType().Name;
             }
+        }
+
+        static string ClosureString(Delegate action, int depth)
+        {
+            var target = action?.Target;
+            if (target == null || depth == 0) return null;
+            foreach (var field in target.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+            {
+                var value = field.GetValue(target);
+                if (value is string name && name.Length > 0) return name;
+                if (value is Delegate inner && ClosureString(inner, depth - 1) is string found) return found;
+            }
+            return null;
         }
 
         static string WebSource(WebViewSource source)
@@ -515,6 +552,12 @@ namespace AndroidDevice
                     var headerCell = templated[g];
                     var group = templated.GetGroup(g);
                     text.AppendLine("     " + new string(' ', depth * 2) + "group " + Quote(CellSummary(headerCell)));
+                    // A group header's buttons take taps as a row's do.
+                    if (headerCell is ViewCell headerViewCell && headerViewCell.View != null)
+                    {
+                        FormsHost.EnablePlatform(headerViewCell.View);
+                        WalkInteractive(headerViewCell.View, depth + 1);
+                    }
                     for (int i = 0; i < group.Count; i++)
                     {
                         AddCell(listView, group[i], g, i, depth);

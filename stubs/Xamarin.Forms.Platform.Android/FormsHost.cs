@@ -302,11 +302,47 @@ namespace Xamarin.Forms.Platform.Android
             if (element is VisualElement visual && !visual.IsPlatformEnabled)
             {
                 visual.IsPlatformEnabled = true;
+                if (visual is Picker picker)
+                {
+                    picker.FocusChangeRequested += OpenPickerDialog;
+                }
             }
             foreach (var child in ((IElementController)element).LogicalChildren)
             {
                 EnablePlatform(child);
             }
+        }
+
+        static readonly BindablePropertyKey IsFocusedKey =
+            (BindablePropertyKey)typeof(VisualElement).GetField("IsFocusedPropertyKey", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public)?.GetValue(null);
+
+        /// <summary>
+        /// What the picker renderer does when code calls Focus() on a picker (shown or hidden): a dialog listing the
+        /// items, and Cancel; the picker has the focus while it is open, and choosing an item selects it.
+        /// </summary>
+        static void OpenPickerDialog(object sender, VisualElement.FocusRequestArgs e)
+        {
+            var picker = (Picker)sender;
+            if (!e.Focus || picker.IsFocused || !picker.IsEnabled) return;
+            var items = picker.Items.ToList();
+            picker.SetValueFromRenderer(IsFocusedKey, true);
+            OpenDialog(new DeviceDialog
+            {
+                Kind = "picker",
+                Title = picker.Title,
+                Buttons = items.Concat(new[] { "Cancel" }).ToList(),
+                CancelButton = "Cancel",
+                OnAnswer = answer =>
+                {
+                    int index = answer == null ? -1 : items.IndexOf(answer);
+                    if (index >= 0)
+                    {
+                        picker.SetValueFromRenderer(Picker.SelectedIndexProperty, index);
+                    }
+                    picker.SetValueFromRenderer(IsFocusedKey, false);
+                },
+            });
+            e.Result = true;
         }
 
         /// <summary>The platform's navigation: modal pages (PushAsync needs a NavigationPage on Android).</summary>

@@ -42,6 +42,8 @@ namespace Shared.Pages
             this.RenderNotificationName = renderNotificationName;
 
             InitializeComponent();
+            // Each list row is the two-photo row built by PhotoRowTemplate (PhotoGridPage.4).
+            this.PhotoListview.ItemTemplate = new DataTemplate(new PhotoRowTemplate { root = this }.LoadDataTemplate);
 
             MainPageMenuService.SetAlreadyVisited(MainPageMenuEnum.SelectPhotos, true);
             this.BindingContext = new AppSettingsModel();

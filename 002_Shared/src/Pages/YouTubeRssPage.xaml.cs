@@ -125,6 +125,7 @@ namespace Shared.Pages
                     {
                         VideoId = youTubeItem.VideoId,
                         Title = youTubeItem.Title,
+                        FeedUrl = youTubeItem.Link,
                         PostImageWidth = width,
                         PostImageHeight = (int)(width * .6),
                         NewPost = !viewedIds.Contains(youTubeItem.VideoId),

@@ -98,9 +98,9 @@ namespace Shared.Pages.TriviaPages
 
             var results = await firebaseService.GetTopScoresByTimeFrameAsync(GameCategory, GameMode, TimeFrame, 0, null);
 
-            // The format string matters only when mode is not HowMany, so it is always "P" here; a
-            // Speed score of 0.5 shows as a percentage like "50.00 %".
-            var numericPlacesFormat = GameMode == GameModeEnum.HowMany ? "###0.0" : "P";
+            // The format string matters only when mode is not HowMany: a Speed score (points left)
+            // of 43.44 shows as "43.4", like the staging page and the final grade show it.
+            var numericPlacesFormat = GameMode == GameModeEnum.Speed ? "###0.0" : "P";
 
             List<TopScoresFormatted> placesFormattedList = new List<TopScoresFormatted>();
 

@@ -114,7 +114,7 @@ namespace Shared.PopUpServiceFolder.PopUpServiceViews
                     };
 
                     await FirebaseHelper.AddTopScore(newTopScore);
-                    List<TopBaseModel> topScores = await FirebaseHelper.GetTopScores(newTopScore.GameCategory, newTopScore.GameMode);
+                    List<TopBaseModel> topScores = await FirebaseHelper.GetTopScoresByTimeFrameAsync(newTopScore.GameCategory, newTopScore.GameMode, TimeFrameEnum.AllTime);
                     // The entry just added is found again by name plus UTC ticks. If the fetched
                     // list doesn't contain it, the place stays empty and the place label shows
                     // blank.

@@ -200,10 +200,8 @@ namespace Shared.Pages.WeatherPages.ViewModels
             // The fixed scale is appended, e.g. 5.6 gives "6 (0-11)".
             return string.Format("{0} (0-11)", Math.Round(tempDouble ?? 0));
         }
-        [JsonIgnore]
         public bool ShowAdForThisRecord { get; set; }
 
-        [JsonIgnore]
         public bool DontShowAdForThisRecord { get; set; } = true;
 
         public string TimeStringToAmPm(string timeString)
