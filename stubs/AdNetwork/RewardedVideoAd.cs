@@ -20,9 +20,6 @@ namespace AdNetwork
         /// <summary>Raised on the main thread when the ad has loaded.</summary>
         public event EventHandler Loaded;
 
-        /// <summary>Raised on the main thread when the ad can't load (no unit id).</summary>
-        public event EventHandler<string> FailedToLoad;
-
         /// <summary>Starts loading the ad for the unit; it is ready on the next turn of the main loop.</summary>
         public void LoadAd(string unitId)
         {
@@ -36,7 +33,6 @@ namespace AdNetwork
                 }
                 if (string.IsNullOrWhiteSpace(unitId))
                 {
-                    FailedToLoad?.Invoke(this, "No ad unit id");
                     return;
                 }
                 IsLoaded = true;

@@ -14,9 +14,6 @@ namespace AndroidDevice.Host
         /// <summary>Raised on the main thread when the screen turns (an activity asked for another orientation).</summary>
         public static event Action<Android.Content.Res.Orientation> OrientationChanged;
 
-        /// <summary>Raised on the main thread when the last activity finished (the app closed).</summary>
-        public static event Action AppClosed;
-
         /// <summary>startActivity: queued on the main loop, from any thread.</summary>
         public static void Start(Intent intent)
         {
@@ -170,10 +167,6 @@ namespace AndroidDevice.Host
             }
             activity.PerformStop();
             activity.PerformDestroy();
-            if (stack.Count == 0)
-            {
-                AppClosed?.Invoke();
-            }
         }
 
         /// <summary>True when the top activity is resumed (the app is on screen, not sent home).</summary>
@@ -262,35 +255,13 @@ namespace AndroidDevice.Host
             });
         }
 
-        /// <summary>Delivers a broadcast (on the main thread): to the receiver the intent names, or to receivers whose IntentFilter has its action.</summary>
+        /// <summary>Delivers a broadcast (on the main thread) to the receiver the intent names.</summary>
         public static void Broadcast(Intent intent)
         {
             var type = intent.Component?.Type;
             if (type != null)
             {
                 Deliver(type, intent);
-                return;
-            }
-            if (intent.Action == null) return;
-            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                Type[] types;
-                try
-                {
-                    types = assembly.GetTypes();
-                }
-                catch (ReflectionTypeLoadException e)
-                {
-                    types = e.Types.Where(t => t != null).ToArray();
-                }
-                foreach (var candidate in types)
-                {
-                    if (!typeof(BroadcastReceiver).IsAssignableFrom(candidate) || candidate.IsAbstract) continue;
-                    if (candidate.GetCustomAttributes<IntentFilterAttribute>().Any(f => f.Actions != null && f.Actions.Contains(intent.Action)))
-                    {
-                        Deliver(candidate, intent);
-                    }
-                }
             }
         }
 

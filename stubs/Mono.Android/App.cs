@@ -28,8 +28,6 @@ namespace Android.App
 
         public bool IsFinishing { get; internal set; }
 
-        public bool IsDestroyed => Destroyed;
-
         internal bool Destroyed { get; set; }
 
         internal bool Resumed { get; private set; }
@@ -46,23 +44,9 @@ namespace Android.App
             }
         }
 
-        public void SetIntent(Intent newIntent) => Intent = newIntent;
-
         public override void StartActivity(Intent intent)
         {
             ActivityLauncher.Start(intent);
-        }
-
-        public void RunOnUiThread(Action action)
-        {
-            if (DeviceHost.MainLoop.IsMainThread)
-            {
-                action();
-            }
-            else
-            {
-                DeviceHost.MainLoop.Post(action);
-            }
         }
 
         public virtual void Finish()
@@ -72,22 +56,10 @@ namespace Android.App
             DeviceHost.MainLoop.Post(() => ActivityLauncher.FinishActivity(this));
         }
 
-        public virtual void FinishAffinity()
-        {
-            foreach (var activity in DeviceHost.BackStack.ToArray())
-            {
-                activity.Finish();
-            }
-        }
-
         public virtual bool MoveTaskToBack(bool nonRoot)
         {
             DeviceHost.MainLoop.Post(ActivityLauncher.MoveTaskToBack);
             return true;
-        }
-
-        public virtual void SetContentView(int layoutResId)
-        {
         }
 
         protected virtual void OnCreate(Bundle savedInstanceState)
@@ -138,10 +110,6 @@ namespace Android.App
             Finish();
         }
 
-        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Permission[] grantResults)
-        {
-        }
-
         internal void PerformCreate(Bundle savedInstanceState) => OnCreate(savedInstanceState);
 
         internal void PerformStart()
@@ -190,10 +158,6 @@ namespace Android.App
 
         public string Label { get; set; }
 
-        public string Icon { get; set; }
-
-        public string RoundIcon { get; set; }
-
         public string Theme { get; set; }
 
         public bool MainLauncher { get; set; }
@@ -201,14 +165,6 @@ namespace Android.App
         public bool NoHistory { get; set; }
 
         public bool Exported { get; set; }
-
-        public bool AlwaysRetainTaskState { get; set; }
-
-        public bool ClearTaskOnLaunch { get; set; }
-
-        public bool ExcludeFromRecents { get; set; }
-
-        public bool ResizeableActivity { get; set; }
 
         public ConfigChanges ConfigurationChanges { get; set; }
 
@@ -220,32 +176,11 @@ namespace Android.App
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
     public sealed class BroadcastReceiverAttribute : Attribute
     {
-        public string Name { get; set; }
-
         public string Label { get; set; }
 
         public bool Enabled { get; set; }
 
         public bool Exported { get; set; }
-    }
-
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = false)]
-    public sealed class IntentFilterAttribute : Attribute
-    {
-        public IntentFilterAttribute(string[] actions)
-        {
-            Actions = actions;
-        }
-
-        public string[] Actions { get; }
-
-        public string[] Categories { get; set; }
-
-        public string DataScheme { get; set; }
-
-        public string DataHost { get; set; }
-
-        public int Priority { get; set; }
     }
 }
 

@@ -104,13 +104,7 @@ namespace Android.Widget
 
         public RemoteViews(string packageName, int layoutId)
         {
-            Package = packageName;
-            LayoutId = layoutId;
         }
-
-        public string Package { get; }
-
-        public int LayoutId { get; }
 
         /// <summary>The texts set, in the order their views were first set (device side, not an Android member).</summary>
         public IReadOnlyList<string> Texts => texts.Select(t => t.Value).ToList();

@@ -12,25 +12,11 @@ namespace Android.Content
 {
     public class Context : Java.Lang.Object
     {
-        public const string NotificationService = "notification";
         public const string AlarmService = "alarm";
-        public const string ConnectivityService = "connectivity";
-        public const string WindowService = "window";
-
-        public virtual Context ApplicationContext => Android.App.Application.Context;
 
         public virtual string PackageName => DeviceHost.PackageName;
 
         public virtual Java.IO.File FilesDir => new Java.IO.File(DeviceHost.DataDir);
-
-        public virtual Java.IO.File CacheDir => new Java.IO.File(DeviceHost.CacheDir);
-
-        public virtual Java.IO.File GetExternalFilesDir(string type)
-        {
-            var dir = type == null ? DeviceHost.DataDir : System.IO.Path.Combine(DeviceHost.DataDir, "external", type);
-            System.IO.Directory.CreateDirectory(dir);
-            return new Java.IO.File(dir);
-        }
 
         public virtual Resources Resources => Resources.System;
 
@@ -41,17 +27,10 @@ namespace Android.Content
             ActivityLauncher.Start(intent);
         }
 
-        public virtual void SendBroadcast(Intent intent)
-        {
-            DeviceHost.MainLoop.Post(() => ActivityLauncher.Broadcast(intent));
-        }
-
         public virtual object GetSystemService(string name)
         {
             switch (name)
             {
-                case NotificationService:
-                    return Android.App.NotificationManager.Instance;
                 case AlarmService:
                     return Android.App.AlarmManager.Instance;
                 default:
@@ -128,16 +107,8 @@ namespace Android.Content
         NoHistory = 0x40000000,
         SingleTop = 0x20000000,
         NewTask = 0x10000000,
-        MultipleTask = 0x08000000,
         ClearTop = 0x04000000,
-        ForwardResult = 0x02000000,
-        BroughtToFront = 0x00400000,
-        ResetTaskIfNeeded = 0x00200000,
-        ReorderToFront = 0x00020000,
-        NoAnimation = 0x00010000,
         ClearTask = 0x00008000,
-        GrantReadUriPermission = 0x00000001,
-        GrantWriteUriPermission = 0x00000002,
     }
 
     public class Intent : Java.Lang.Object, IParcelable
@@ -145,18 +116,12 @@ namespace Android.Content
         public const string ActionMain = "android.intent.action.MAIN";
         public const string ActionView = "android.intent.action.VIEW";
         public const string ActionSend = "android.intent.action.SEND";
-        public const string ActionSendMultiple = "android.intent.action.SEND_MULTIPLE";
         public const string ActionSendto = "android.intent.action.SENDTO";
         public const string ActionChooser = "android.intent.action.CHOOSER";
-        public const string ActionDial = "android.intent.action.DIAL";
-        public const string ActionBootCompleted = "android.intent.action.BOOT_COMPLETED";
         public const string CategoryLauncher = "android.intent.category.LAUNCHER";
-        public const string CategoryDefault = "android.intent.category.DEFAULT";
-        public const string CategoryBrowsable = "android.intent.category.BROWSABLE";
         public const string ExtraText = "android.intent.extra.TEXT";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
         public const string ExtraEmail = "android.intent.extra.EMAIL";
-        public const string ExtraCc = "android.intent.extra.CC";
         public const string ExtraStream = "android.intent.extra.STREAM";
         public const string ExtraTitle = "android.intent.extra.TITLE";
         public const string ExtraIntent = "android.intent.extra.INTENT";
@@ -222,30 +187,10 @@ namespace Android.Content
             return this;
         }
 
-        public Intent SetData(Android.Net.Uri data)
-        {
-            Data = data;
-            Type = null;
-            return this;
-        }
-
         public Intent SetType(string type)
         {
             Type = type;
             Data = null;
-            return this;
-        }
-
-        public Intent SetDataAndType(Android.Net.Uri data, string type)
-        {
-            Data = data;
-            Type = type;
-            return this;
-        }
-
-        public Intent SetPackage(string packageName)
-        {
-            Package = packageName;
             return this;
         }
 
@@ -279,12 +224,6 @@ namespace Android.Content
             return this;
         }
 
-        public Intent SetFlags(ActivityFlags flags)
-        {
-            Flags = flags;
-            return this;
-        }
-
         public Intent AddCategory(string category)
         {
             categories.Add(category);
@@ -304,12 +243,6 @@ namespace Android.Content
 
         public Intent PutExtras(Intent source) => PutExtras(source?.extras);
 
-        public Intent ReplaceExtras(Bundle bundle)
-        {
-            extras = bundle == null ? null : new Bundle(bundle);
-            return this;
-        }
-
         public Intent PutExtra(string name, string value)
         {
             Ensure().PutString(name, value);
@@ -322,53 +255,17 @@ namespace Android.Content
             return this;
         }
 
-        public Intent PutExtra(string name, int value)
-        {
-            Ensure().PutInt(name, value);
-            return this;
-        }
-
-        public Intent PutExtra(string name, long value)
-        {
-            Ensure().PutLong(name, value);
-            return this;
-        }
-
-        public Intent PutExtra(string name, bool value)
-        {
-            Ensure().PutBoolean(name, value);
-            return this;
-        }
-
         public Intent PutExtra(string name, IParcelable value)
         {
             Ensure().PutParcelable(name, value);
             return this;
         }
 
-        public Intent PutExtra(string name, Bundle value)
-        {
-            Ensure().PutBundle(name, value);
-            return this;
-        }
-
-        public void RemoveExtra(string name) => extras?.Remove(name);
-
-        public bool HasExtra(string name) => extras != null && extras.ContainsKey(name);
-
         public string GetStringExtra(string name) => extras?.Get(name)?.ToString();
 
         public string[] GetStringArrayExtra(string name) => extras?.GetStringArray(name);
 
-        public int GetIntExtra(string name, int defaultValue) => extras == null ? defaultValue : extras.GetInt(name, defaultValue);
-
-        public long GetLongExtra(string name, long defaultValue) => extras == null ? defaultValue : extras.GetLong(name, defaultValue);
-
-        public bool GetBooleanExtra(string name, bool defaultValue) => extras == null ? defaultValue : extras.GetBoolean(name, defaultValue);
-
         public IParcelable GetParcelableExtra(string name) => extras?.GetParcelable(name);
-
-        public Bundle GetBundleExtra(string name) => extras?.GetBundle(name);
 
         public static Intent CreateChooser(Intent target, string title)
         {
@@ -466,37 +363,15 @@ namespace Android.Content.PM
         SensorPortrait = 7,
         ReverseLandscape = 8,
         ReversePortrait = 9,
-        FullSensor = 10,
         UserLandscape = 11,
         UserPortrait = 12,
-        FullUser = 13,
-        Locked = 14,
     }
 
     [Flags]
     public enum ConfigChanges
     {
-        Mcc = 0x1,
-        Mnc = 0x2,
-        Locale = 0x4,
-        Touchscreen = 0x8,
-        Keyboard = 0x10,
-        KeyboardHidden = 0x20,
-        Navigation = 0x40,
         Orientation = 0x80,
-        ScreenLayout = 0x100,
-        UiMode = 0x200,
         ScreenSize = 0x400,
-        SmallestScreenSize = 0x800,
-        Density = 0x1000,
-        LayoutDirection = 0x2000,
-        FontScale = 0x40000000,
-    }
-
-    public enum Permission
-    {
-        Denied = -1,
-        Granted = 0,
     }
 
     public enum LaunchMode
@@ -511,7 +386,6 @@ namespace Android.Content.PM
     public enum PackageInfoFlags
     {
         Activities = 0x1,
-        MetaData = 0x80,
     }
 
     public class PackageInfo : Java.Lang.Object
@@ -522,18 +396,8 @@ namespace Android.Content.PM
 
         public long LongVersionCode { get; set; }
 
-        public int VersionCode
-        {
-            get { return (int)LongVersionCode; }
-            set { LongVersionCode = value; }
-        }
-
-        public long FirstInstallTime { get; set; }
-
         /// <summary>The manifest's activities (filled when asked for with PackageInfoFlags.Activities).</summary>
         public ActivityInfo[] Activities { get; set; }
-
-        public long LastUpdateTime { get; set; }
     }
 
     public class ActivityInfo : Java.Lang.Object
@@ -565,14 +429,11 @@ namespace Android.Content.PM
                 throw new NameNotFoundException(packageName);
             }
             long.TryParse(DeviceHost.ManifestAttribute("versionCode", true), out long code);
-            var installed = new DateTimeOffset(System.IO.Directory.GetCreationTimeUtc(DeviceHost.DataDir)).ToUnixTimeMilliseconds();
             return new PackageInfo
             {
                 PackageName = packageName,
                 VersionName = DeviceHost.ManifestAttribute("versionName", true) ?? "1.0",
                 LongVersionCode = code == 0 ? 1 : code,
-                FirstInstallTime = installed,
-                LastUpdateTime = installed,
             };
         }
 
@@ -616,15 +477,14 @@ namespace Android.Content.PM
         }
 
         /// <summary>
-        /// Finds the app's class a component name gives (device side, not an Android member): the [Activity(Name)] or
-        /// [BroadcastReceiver(Name)], the .NET full name, or the Java name Xamarin.Android gives a type without one
+        /// Finds the app's class a component name gives (device side, not an Android member): the [Activity(Name)], the .NET
+        /// full name, or the Java name Xamarin.Android gives a type without one
         /// (its namespace in lower case, maybe behind a generated package prefix, then the type name).
         /// </summary>
         internal static Type ResolveClass(string className)
         {
             var types = AppTypes().Where(t => typeof(Java.Lang.Object).IsAssignableFrom(t) && !t.IsAbstract).ToList();
-            return types.FirstOrDefault(t => System.Reflection.CustomAttributeExtensions.GetCustomAttribute<Android.App.ActivityAttribute>(t)?.Name == className
-                    || System.Reflection.CustomAttributeExtensions.GetCustomAttribute<Android.App.BroadcastReceiverAttribute>(t)?.Name == className)
+            return types.FirstOrDefault(t => System.Reflection.CustomAttributeExtensions.GetCustomAttribute<Android.App.ActivityAttribute>(t)?.Name == className)
                 ?? types.FirstOrDefault(t => t.FullName == className)
                 ?? types.FirstOrDefault(t =>
                 {
@@ -667,23 +527,13 @@ namespace Android.Content.Res
 {
     public enum Orientation
     {
-        Undefined = 0,
         Portrait = 1,
         Landscape = 2,
-        Square = 3,
     }
 
     public class Configuration : Java.Lang.Object
     {
         public Orientation Orientation { get; set; } = Orientation.Portrait;
-
-        public int ScreenWidthDp { get; set; }
-
-        public int ScreenHeightDp { get; set; }
-
-        public int DensityDpi { get; set; }
-
-        public float FontScale { get; set; } = 1f;
     }
 
     public class Resources : Java.Lang.Object
@@ -708,13 +558,7 @@ namespace Android.Content.Res
             DisplayMetrics.WidthPixels = landscape ? DeviceHost.ScreenHeightPixels : DeviceHost.ScreenWidthPixels;
             DisplayMetrics.HeightPixels = landscape ? DeviceHost.ScreenWidthPixels : DeviceHost.ScreenHeightPixels;
             DisplayMetrics.Density = DeviceHost.ScreenDensity;
-            DisplayMetrics.ScaledDensity = DeviceHost.ScreenDensity;
-            DisplayMetrics.DensityDpi = (int)(160 * DeviceHost.ScreenDensity);
-            DisplayMetrics.Xdpi = DisplayMetrics.Ydpi = DisplayMetrics.DensityDpi;
             Configuration.Orientation = orientation;
-            Configuration.DensityDpi = DisplayMetrics.DensityDpi;
-            Configuration.ScreenWidthDp = (int)(DisplayMetrics.WidthPixels / DeviceHost.ScreenDensity);
-            Configuration.ScreenHeightDp = (int)(DisplayMetrics.HeightPixels / DeviceHost.ScreenDensity);
         }
 
         public int GetIdentifier(string name, string defType, string defPackage)
@@ -733,13 +577,5 @@ namespace Android.Util
         public int HeightPixels { get; set; }
 
         public float Density { get; set; }
-
-        public float ScaledDensity { get; set; }
-
-        public int DensityDpi { get; set; }
-
-        public float Xdpi { get; set; }
-
-        public float Ydpi { get; set; }
     }
 }

@@ -11,13 +11,7 @@ namespace Android.App
 {
     public enum NotificationImportance
     {
-        Unspecified = -1000,
-        None = 0,
-        Min = 1,
-        Low = 2,
         Default = 3,
-        High = 4,
-        Max = 5,
     }
 
     public class Notification : Java.Lang.Object
@@ -30,8 +24,6 @@ namespace Android.App
 
         public string BigText { get; set; }
 
-        public string SubText { get; set; }
-
         public int SmallIcon { get; set; }
 
         public bool AutoCancel { get; set; }
@@ -39,8 +31,6 @@ namespace Android.App
         public PendingIntent ContentIntent { get; set; }
 
         public long When { get; set; }
-
-        public int Priority { get; set; }
     }
 
     public class NotificationChannel : Java.Lang.Object
@@ -56,21 +46,7 @@ namespace Android.App
 
         public string Name { get; set; }
 
-        public string Description { get; set; }
-
         public NotificationImportance Importance { get; set; }
-
-        public bool ShouldVibrate { get; private set; }
-
-        public bool CanShowBadge { get; private set; } = true;
-
-        public void EnableVibration(bool vibration) => ShouldVibrate = vibration;
-
-        public void EnableLights(bool lights)
-        {
-        }
-
-        public void SetShowBadge(bool showBadge) => CanShowBadge = showBadge;
     }
 
     public class NotificationManager : Java.Lang.Object
@@ -91,16 +67,6 @@ namespace Android.App
             }
         }
 
-        public void Cancel(int id) => Cancel(null, id);
-
-        public void Cancel(string tag, int id)
-        {
-            lock (DeviceHost.Notifications)
-            {
-                DeviceHost.Notifications.RemoveAll(n => n.Id == id && n.Tag == tag);
-            }
-        }
-
         public void CancelAll()
         {
             lock (DeviceHost.Notifications)
@@ -108,8 +74,6 @@ namespace Android.App
                 DeviceHost.Notifications.Clear();
             }
         }
-
-        public bool AreNotificationsEnabled() => true;
 
         public void CreateNotificationChannel(NotificationChannel channel)
         {
@@ -127,14 +91,6 @@ namespace Android.App
                 return DeviceHost.NotificationChannels.FirstOrDefault(c => c.Id == channelId);
             }
         }
-
-        public void DeleteNotificationChannel(string channelId)
-        {
-            lock (DeviceHost.NotificationChannels)
-            {
-                DeviceHost.NotificationChannels.RemoveAll(c => c.Id == channelId);
-            }
-        }
     }
 
     [Flags]
@@ -145,7 +101,6 @@ namespace Android.App
         CancelCurrent = 0x10000000,
         UpdateCurrent = 0x08000000,
         Immutable = 0x04000000,
-        Mutable = 0x02000000,
     }
 
     public enum PendingIntentKind
@@ -245,36 +200,16 @@ namespace Android.App
     {
         RtcWakeup = 0,
         Rtc = 1,
-        ElapsedRealtimeWakeup = 2,
-        ElapsedRealtime = 3,
     }
 
     public class AlarmManager : Java.Lang.Object
     {
-        public const long IntervalFifteenMinutes = 900000;
-        public const long IntervalHalfHour = 1800000;
         public const long IntervalHour = 3600000;
-        public const long IntervalHalfDay = 43200000;
-        public const long IntervalDay = 86400000;
-
         internal static readonly AlarmManager Instance = new AlarmManager();
         static bool checking;
 
-        public void Set(AlarmType type, long triggerAtMillis, PendingIntent operation) => Schedule(type, triggerAtMillis, null, operation);
-
-        public void SetExact(AlarmType type, long triggerAtMillis, PendingIntent operation) => Schedule(type, triggerAtMillis, null, operation);
-
-        public void SetAndAllowWhileIdle(AlarmType type, long triggerAtMillis, PendingIntent operation) => Schedule(type, triggerAtMillis, null, operation);
-
-        public void SetExactAndAllowWhileIdle(AlarmType type, long triggerAtMillis, PendingIntent operation) => Schedule(type, triggerAtMillis, null, operation);
-
         public void SetRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation)
             => Schedule(type, triggerAtMillis, TimeSpan.FromMilliseconds(Math.Max(1000, intervalMillis)), operation);
-
-        public void SetInexactRepeating(AlarmType type, long triggerAtMillis, long intervalMillis, PendingIntent operation)
-            => Schedule(type, triggerAtMillis, TimeSpan.FromMilliseconds(Math.Max(1000, intervalMillis)), operation);
-
-        public bool CanScheduleExactAlarms() => true;
 
         public void Cancel(PendingIntent operation)
         {
@@ -351,12 +286,6 @@ namespace AndroidX.Core.App
 
     public class NotificationCompat : Java.Lang.Object
     {
-        public const int PriorityMin = -2;
-        public const int PriorityLow = -1;
-        public const int PriorityDefault = 0;
-        public const int PriorityHigh = 1;
-        public const int PriorityMax = 2;
-
         public abstract class Style : Java.Lang.Object
         {
             internal abstract void Apply(Notification notification);
@@ -365,7 +294,6 @@ namespace AndroidX.Core.App
         public class BigTextStyle : Style
         {
             string bigText;
-            string bigContentTitle;
 
             public BigTextStyle BigText(string text)
             {
@@ -373,19 +301,9 @@ namespace AndroidX.Core.App
                 return this;
             }
 
-            public BigTextStyle SetBigContentTitle(string title)
-            {
-                bigContentTitle = title;
-                return this;
-            }
-
             internal override void Apply(Notification notification)
             {
                 notification.BigText = bigText;
-                if (bigContentTitle != null)
-                {
-                    notification.ContentTitle = bigContentTitle;
-                }
             }
         }
 
@@ -400,11 +318,6 @@ namespace AndroidX.Core.App
                 notification.When = Java.Lang.JavaSystem.CurrentTimeMillis();
             }
 
-            public Builder(Android.Content.Context context)
-                : this(context, null)
-            {
-            }
-
             public Builder SetContentTitle(string title)
             {
                 notification.ContentTitle = title;
@@ -414,12 +327,6 @@ namespace AndroidX.Core.App
             public Builder SetContentText(string text)
             {
                 notification.ContentText = text;
-                return this;
-            }
-
-            public Builder SetSubText(string text)
-            {
-                notification.SubText = text;
                 return this;
             }
 
@@ -447,50 +354,11 @@ namespace AndroidX.Core.App
                 return this;
             }
 
-            public Builder SetPriority(int priority)
-            {
-                notification.Priority = priority;
-                return this;
-            }
-
-            public Builder SetChannelId(string channelId)
-            {
-                notification.ChannelId = channelId;
-                return this;
-            }
-
-            public Builder SetWhen(long when)
-            {
-                notification.When = when;
-                return this;
-            }
-
-            public Builder SetShowWhen(bool show) => this;
-
-            public Builder SetOnlyAlertOnce(bool onlyAlertOnce) => this;
-
-            public Builder SetDefaults(int defaults) => this;
-
-            public Builder SetNumber(int number) => this;
-
             public Notification Build()
             {
                 style?.Apply(notification);
                 return notification;
             }
         }
-    }
-
-    public class NotificationManagerCompat : Java.Lang.Object
-    {
-        public static NotificationManagerCompat From(Android.Content.Context context) => new NotificationManagerCompat();
-
-        public void Notify(int id, Notification notification) => NotificationManager.FromContext(null).Notify(id, notification);
-
-        public void Cancel(int id) => NotificationManager.FromContext(null).Cancel(id);
-
-        public void CancelAll() => NotificationManager.FromContext(null).CancelAll();
-
-        public bool AreNotificationsEnabled() => true;
     }
 }

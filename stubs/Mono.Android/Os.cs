@@ -14,37 +14,13 @@ namespace Android.OS
     {
         internal readonly Dictionary<string, object> Values = new Dictionary<string, object>();
 
-        public int Size() => Values.Count;
-
         public bool IsEmpty => Values.Count == 0;
 
-        public ICollection<string> KeySet() => Values.Keys.ToList();
-
         public bool ContainsKey(string key) => key != null && Values.ContainsKey(key);
-
-        public void Remove(string key) => Values.Remove(key);
-
-        public void Clear() => Values.Clear();
 
         public object Get(string key) => key != null && Values.TryGetValue(key, out var value) ? value : null;
 
         public void PutString(string key, string value) => Values[key] = value;
-
-        public string GetString(string key) => Get(key) as string;
-
-        public string GetString(string key, string defaultValue) => Get(key) as string ?? defaultValue;
-
-        public void PutInt(string key, int value) => Values[key] = value;
-
-        public int GetInt(string key, int defaultValue = 0) => Get(key) is int value ? value : defaultValue;
-
-        public void PutLong(string key, long value) => Values[key] = value;
-
-        public long GetLong(string key, long defaultValue = 0) => Get(key) is long value ? value : defaultValue;
-
-        public void PutBoolean(string key, bool value) => Values[key] = value;
-
-        public bool GetBoolean(string key, bool defaultValue = false) => Get(key) is bool value ? value : defaultValue;
 
         public void PutStringArray(string key, string[] value) => Values[key] = value;
 
@@ -81,10 +57,6 @@ namespace Android.OS
         public void PutParcelable(string key, IParcelable value) => Values[key] = value;
 
         public IParcelable GetParcelable(string key) => Get(key) as IParcelable;
-
-        public void PutBundle(string key, Bundle value) => Values[key] = value;
-
-        public Bundle GetBundle(string key) => Get(key) as Bundle;
     }
 
     public class PersistableBundle : BaseBundle
@@ -103,66 +75,26 @@ namespace Android.OS
         public static Looper MainLooper => Main;
 
         public static Looper MyLooper() => DeviceHost.MainLoop.IsMainThread ? Main : null;
-
-        public Java.Lang.Thread Thread => new Java.Lang.Thread(DeviceHost.MainLoop.Thread);
-
-        public bool IsCurrentThread => DeviceHost.MainLoop.IsMainThread;
     }
 
     public class Handler : Java.Lang.Object
     {
-        public Handler()
-            : this(Looper.MyLooper() ?? throw new InvalidOperationException("Can't create handler inside thread that has not called Looper.prepare()"))
-        {
-        }
-
         public Handler(Looper looper)
         {
-            Looper = looper ?? throw new ArgumentNullException(nameof(looper));
+            if (looper == null) throw new ArgumentNullException(nameof(looper));
         }
-
-        public Looper Looper { get; }
 
         public bool Post(Action action)
         {
             DeviceHost.MainLoop.Post(action, 0, false, this);
             return true;
         }
-
-        public bool PostDelayed(Action action, long delayMillis)
-        {
-            DeviceHost.MainLoop.Post(action, delayMillis, false, this);
-            return true;
-        }
-
-        public void RemoveCallbacks(Action action)
-        {
-            DeviceHost.MainLoop.RemoveCallbacks(this, action);
-        }
-
-        public void RemoveCallbacksAndMessages(Java.Lang.Object token)
-        {
-            DeviceHost.MainLoop.RemoveCallbacks(this);
-        }
     }
 
     public enum BuildVersionCodes
     {
-        Base = 1,
-        Kitkat = 19,
-        Lollipop = 21,
-        M = 23,
-        N = 24,
-        NMr1 = 25,
         O = 26,
-        OMr1 = 27,
-        P = 28,
-        Q = 29,
-        R = 30,
-        S = 31,
-        SV2 = 32,
         Tiramisu = 33,
-        UpsideDownCake = 34,
     }
 
     public static class Build
@@ -171,17 +103,9 @@ namespace Android.OS
 
         public static string Manufacturer => "Google";
 
-        public static string Device => "panther";
-
-        public static string Brand => "google";
-
-        public static string Product => "panther";
-
         public static class VERSION
         {
             public static BuildVersionCodes SdkInt => BuildVersionCodes.Tiramisu;
-
-            public static string Release => "13";
         }
     }
 
@@ -191,31 +115,14 @@ namespace Android.OS
 
         /// <summary>Milliseconds since the device (this process) booted.</summary>
         public static long ElapsedRealtime() => Boot.ElapsedMilliseconds;
-
-        public static long UptimeMillis() => Boot.ElapsedMilliseconds;
     }
 }
 
 namespace Java.Lang
 {
     /// <summary>Base of the Java-side objects.</summary>
-    public class Object : IDisposable
+    public class Object
     {
-        public IntPtr Handle => IntPtr.Zero;
-
-        public virtual void Dispose()
-        {
-        }
-    }
-
-    public class Thread : Object
-    {
-        internal Thread(System.Threading.Thread thread)
-        {
-            Name = thread.Name;
-        }
-
-        public string Name { get; }
     }
 
     public static class JavaSystem
@@ -246,12 +153,6 @@ namespace Java.IO
         public string Path { get; }
 
         public string AbsolutePath => System.IO.Path.GetFullPath(Path);
-
-        public string Name => System.IO.Path.GetFileName(Path);
-
-        public bool Exists() => System.IO.File.Exists(Path) || System.IO.Directory.Exists(Path);
-
-        public bool IsDirectory => System.IO.Directory.Exists(Path);
 
         public bool Mkdirs()
         {

@@ -12,31 +12,16 @@ namespace Plugin.FirebasePushNotification
 
     public class FirebasePushNotificationTokenEventArgs : EventArgs
     {
-        public FirebasePushNotificationTokenEventArgs(string token)
-        {
-            Token = token;
-        }
-
         public string Token { get; }
     }
 
     public class FirebasePushNotificationDataEventArgs : EventArgs
     {
-        public FirebasePushNotificationDataEventArgs(IDictionary<string, object> data)
-        {
-            Data = data;
-        }
-
         public IDictionary<string, object> Data { get; }
     }
 
     public class FirebasePushNotificationResponseEventArgs : EventArgs
     {
-        public FirebasePushNotificationResponseEventArgs(IDictionary<string, object> data)
-        {
-            Data = data;
-        }
-
         public IDictionary<string, object> Data { get; }
     }
 }

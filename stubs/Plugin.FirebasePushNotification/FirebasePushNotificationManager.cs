@@ -85,45 +85,6 @@ namespace Plugin.FirebasePushNotification
             }
         }
 
-        /// <summary>
-        /// Device side: a push message has arrived (the payload's data entries, e.g. "title",
-        /// "body"). Raises OnNotificationReceived. When the payload names a "topic" the device is not
-        /// subscribed to, nothing is raised and false is returned, as Firebase would not deliver it.
-        /// </summary>
-        public static bool RaiseNotificationReceived(IDictionary<string, object> data)
-        {
-            var manager = CrossFirebasePushNotification.Manager;
-            data = data ?? new Dictionary<string, object>();
-            if (data.TryGetValue("topic", out var topic) && topic != null && !manager.SubscribedTopics.Contains(topic.ToString()))
-            {
-                return false;
-            }
-
-            manager.OnNotificationReceived?.Invoke(manager, new FirebasePushNotificationDataEventArgs(data));
-            return true;
-        }
-
-        /// <summary>Device side: the user acted on (tapped) a posted push. Raises OnNotificationAction.</summary>
-        public static void RaiseNotificationAction(IDictionary<string, object> data)
-        {
-            var manager = CrossFirebasePushNotification.Manager;
-            manager.OnNotificationAction?.Invoke(manager, new FirebasePushNotificationResponseEventArgs(data ?? new Dictionary<string, object>()));
-        }
-
-        /// <summary>Device side: the user dismissed a posted push. Raises OnNotificationDeleted.</summary>
-        public static void RaiseNotificationDeleted(IDictionary<string, object> data)
-        {
-            var manager = CrossFirebasePushNotification.Manager;
-            manager.OnNotificationDeleted?.Invoke(manager, new FirebasePushNotificationDataEventArgs(data ?? new Dictionary<string, object>()));
-        }
-
-        /// <summary>Device side: Firebase issued a new registration token. Raises OnTokenRefresh.</summary>
-        public static void RaiseTokenRefresh(string token)
-        {
-            var manager = CrossFirebasePushNotification.Manager;
-            manager.OnTokenRefresh?.Invoke(manager, new FirebasePushNotificationTokenEventArgs(token));
-        }
-
         private static List<string> ReadTopics()
         {
             var path = TopicsFilePath;

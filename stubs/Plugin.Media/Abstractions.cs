@@ -41,11 +41,6 @@ namespace Plugin.Media.Abstractions
 
         public string Path { get; }
 
-        public Stream GetStream()
-        {
-            return File.OpenRead(Path);
-        }
-
         /// <summary>The stand-in keeps the picture as stored (it reads no EXIF orientation), so this is the file's stream.</summary>
         public Stream GetStreamWithImageRotatedForExternalStorage()
         {

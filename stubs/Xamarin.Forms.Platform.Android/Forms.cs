@@ -14,14 +14,10 @@ namespace Xamarin.Forms
 
         public static bool IsInitialized { get; private set; }
 
-        /// <summary>The activity Init was called with (obsolete in Xamarin.Forms, kept for callers).</summary>
-        public static Context Context { get; private set; }
-
         public static void Init(Context activity, Bundle bundle)
         {
             lock (Gate)
             {
-                Context = activity;
                 if (IsInitialized)
                 {
                     return;

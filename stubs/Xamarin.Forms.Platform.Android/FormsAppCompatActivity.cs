@@ -11,10 +11,6 @@ namespace Xamarin.Forms.Platform.Android
         bool started;
         bool asleep;
 
-        public static int TabLayoutResource { get; set; }
-
-        public static int ToolbarResource { get; set; }
-
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);

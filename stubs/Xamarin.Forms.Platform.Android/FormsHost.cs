@@ -28,9 +28,6 @@ namespace Xamarin.Forms.Platform.Android
         /// <summary>The buttons, in the order they are numbered (1-based) on the screen.</summary>
         public IReadOnlyList<string> Buttons { get; internal set; }
 
-        /// <summary>The button that dismisses the dialog (back key), or null.</summary>
-        public string CancelButton { get; internal set; }
-
         public bool IsPrompt => Kind == "prompt";
 
         /// <summary>
@@ -91,9 +88,6 @@ namespace Xamarin.Forms.Platform.Android
 
         public static IReadOnlyList<Page> ModalStack => navigation.Stack;
 
-        /// <summary>The pages on screen now, outermost first (from the last appearance update).</summary>
-        public static IReadOnlyList<Page> ShownPages => shownPages;
-
         internal static void Initialize()
         {
             if (initialized) return;
@@ -109,7 +103,6 @@ namespace Xamarin.Forms.Platform.Android
                     Title = args.Title,
                     Message = args.Message,
                     Buttons = buttons,
-                    CancelButton = args.Cancel,
                     OnAnswer = answer => args.SetResult(answer != null && answer == args.Accept),
                 });
             });
@@ -124,7 +117,6 @@ namespace Xamarin.Forms.Platform.Android
                     Kind = "action sheet",
                     Title = args.Title,
                     Buttons = buttons,
-                    CancelButton = args.Cancel,
                     OnAnswer = answer => args.SetResult(answer ?? args.Cancel),
                 });
             });
@@ -141,7 +133,6 @@ namespace Xamarin.Forms.Platform.Android
                     Placeholder = args.Placeholder,
                     InitialValue = args.InitialValue,
                     Buttons = buttons,
-                    CancelButton = args.Cancel,
                     OnAnswer = answer =>
                     {
                         if (answer == null || answer == args.Cancel)
@@ -331,7 +322,6 @@ namespace Xamarin.Forms.Platform.Android
                 Kind = "picker",
                 Title = picker.Title,
                 Buttons = items.Concat(new[] { "Cancel" }).ToList(),
-                CancelButton = "Cancel",
                 OnAnswer = answer =>
                 {
                     int index = answer == null ? -1 : items.IndexOf(answer);

@@ -27,7 +27,7 @@ namespace CruiseCountdown.Tests
         [InlineData("NewFeatureMiniWidgets", "WidgetScreenshotPage")]
         [InlineData("UnlockSlideshowAndPhotos", "PhotoGridPage")]
         [InlineData("A New Post Title", "BlogRssFeedPage")]
-        [InlineData("OnlineCheckIn", "DetailsListTabbedPage")]
+        [InlineData("OnlineCheckIn", "DetailsListTabbedPage \"Notifications\" > PastNotificationsListPage")]
         public void ANotificationNameOpensItsPage(string notificationName, string page)
         {
             var device = AppOnDevice.Start("NotificationName=" + notificationName);
