@@ -16,11 +16,5 @@ namespace Plugin.InAppBilling
         /// fails with PurchaseError.AlreadyOwned. Empty unless a test fills it, so the app runs unpaid.
         /// </summary>
         public static ISet<string> TestOwnedProducts { get; } = new HashSet<string>(StringComparer.Ordinal);
-
-        /// <summary>
-        /// FOR TESTS ONLY (not part of the plugin). When a test sets it true, PurchaseAsync succeeds
-        /// and the product becomes owned. False by default: every purchase is cancelled.
-        /// </summary>
-        public static bool TestApprovePurchases { get; set; }
     }
 }

@@ -9,8 +9,7 @@ namespace Plugin.InAppBilling
 {
     /// <summary>
     /// The store as this device sees it: always reachable, nothing owned, every purchase
-    /// cancelled by the user, unless a test has set CrossInAppBilling.TestOwnedProducts or
-    /// CrossInAppBilling.TestApprovePurchases.
+    /// cancelled by the user, unless a test has set CrossInAppBilling.TestOwnedProducts.
     /// </summary>
     internal sealed class InAppBillingImplementation : IInAppBilling
     {
@@ -35,13 +34,7 @@ namespace Plugin.InAppBilling
                     return Task.FromException<InAppBillingPurchase>(new InAppBillingPurchaseException(PurchaseError.AlreadyOwned));
                 }
 
-                if (!CrossInAppBilling.TestApprovePurchases || string.IsNullOrEmpty(productId))
-                {
-                    return Task.FromException<InAppBillingPurchase>(new InAppBillingPurchaseException(PurchaseError.UserCancelled));
-                }
-
-                CrossInAppBilling.TestOwnedProducts.Add(productId);
-                return Task.FromResult(CreatePurchase(productId));
+                return Task.FromException<InAppBillingPurchase>(new InAppBillingPurchaseException(PurchaseError.UserCancelled));
             }
         }
 
