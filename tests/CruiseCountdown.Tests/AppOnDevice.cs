@@ -21,6 +21,26 @@ namespace CruiseCountdown.Tests
             return device;
         }
 
+        /// <summary>A first install whose first-use pop-up is answered with a trip the given days ahead; ends on the welcome page.</summary>
+        public static Device StartAndAnswer(int daysAhead = 30, params string[] extras)
+        {
+            var device = Start(extras);
+            device.WaitFor("What is the start date of your cruise?");
+            device.Run("pick DatePicker " + DateTime.Today.AddDays(daysAhead).ToString("yyyy-MM-dd"));
+            device.Run("tap Done");
+            device.WaitFor("Welcome to Countdown To The Cruise!");
+            return device;
+        }
+
+        /// <summary>As <see cref="StartAndAnswer"/>, then back from the welcome page to the home page.</summary>
+        public static Device StartOnHomePage(int daysAhead = 30, params string[] extras)
+        {
+            var device = StartAndAnswer(daysAhead, extras);
+            device.Run("back");
+            device.WaitFor("> MainPageFlyoutDetail");
+            return device;
+        }
+
         /// <summary>Carries out a device command the way a user types it; the device must not refuse it.</summary>
         public static string Run(this Device device, string command)
         {

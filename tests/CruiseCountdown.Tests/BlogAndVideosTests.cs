@@ -130,12 +130,7 @@ namespace CruiseCountdown.Tests
         [Fact]
         public void ThisVariantTurnsNoBlogPostIntoAReminder()
         {
-            var device = AppOnDevice.Start();
-            device.WaitFor("What is the start date of your cruise?");
-            device.Run("pick DatePicker 2030-01-01");
-            device.Run("tap Done");
-            device.WaitFor("Welcome to Countdown To The Cruise!");
-            device.Run("back");
+            var device = AppOnDevice.StartOnHomePage();
             device.Run("flyout");
             device.Run("tap Settings");
             for (int i = 0; i < 6; i++)

@@ -13,17 +13,7 @@ namespace CruiseCountdown.Tests
         static string Day(int daysFromToday) => DateTime.Today.AddDays(daysFromToday).ToString("yyyy-MM-dd");
 
         /// <summary>Answers the first-use pop-up with the date and returns from the welcome page to the home page.</summary>
-        static AndroidDevice.Device StartAndAnswer(int daysAhead)
-        {
-            var device = AppOnDevice.Start();
-            device.WaitFor("What is the start date of your cruise?");
-            device.Run("pick DatePicker " + Day(daysAhead));
-            device.Run("tap Done");
-            device.WaitFor("Welcome to Countdown To The Cruise!");
-            device.Run("back");
-            device.WaitFor("MainPageFlyoutDetail");
-            return device;
-        }
+        static AndroidDevice.Device StartAndAnswer(int daysAhead) => AppOnDevice.StartOnHomePage(daysAhead);
 
         [Fact]
         public void TheAnsweredDateCountsDownOnTheHomePageAndTheFlyoutDateChangesIt()

@@ -17,17 +17,7 @@ namespace CruiseCountdown.Tests
     {
         const string PinkPremade = "resource:Shared.Images.MiniWidgetPremades.ALLPinkCircleDaysLeft.png";
 
-        static Device StartWithTripInTenDays()
-        {
-            var device = AppOnDevice.Start();
-            device.WaitFor("What is the start date of your cruise?");
-            device.Run("pick DatePicker " + DateTime.Today.AddDays(10).ToString("yyyy-MM-dd"));
-            device.Run("tap Done");
-            device.WaitFor("Welcome to Countdown To The Cruise!");
-            device.Run("back");
-            device.WaitFor("MainPageFlyoutDetail");
-            return device;
-        }
+        static Device StartWithTripInTenDays() => AppOnDevice.StartOnHomePage(10);
 
         /// <summary>Opens Share Mini Widget from the flyout, walks through the intro and takes the pink premade.</summary>
         static Device OpenMiniWidgetsWithPinkPremade()

@@ -209,13 +209,7 @@ namespace CruiseCountdown.Tests
         /// <summary>Starts a fresh install, answers the first-use pop-up, and opens Packing from the home page.</summary>
         static Device OpenPackingList()
         {
-            var device = AppOnDevice.Start();
-            device.WaitFor("What is the start date of your cruise?");
-            device.Run("pick DatePicker 2030-01-01");
-            device.Run("tap Done");
-            device.WaitFor("Welcome to Countdown To The Cruise!");
-            device.Run("back");
-            device.WaitFor("MainPageFlyoutDetail");
+            var device = AppOnDevice.StartOnHomePage();
             device.Run("tap Packing");
             device.WaitFor("EssentialsPackingListPage");
             // The printable-lists announcement shows on the first visit.

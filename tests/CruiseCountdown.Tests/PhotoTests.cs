@@ -22,17 +22,7 @@ namespace CruiseCountdown.Tests
         const string AddTile = "resource:Shared.Images.AddCircle.png";
 
         /// <summary>Answers the first-use pop-up and returns from the welcome page to the home page.</summary>
-        static AndroidDevice.Device StartOnHomePage()
-        {
-            var device = AppOnDevice.Start();
-            device.WaitFor("What is the start date of your cruise?");
-            device.Run("pick DatePicker " + DateTime.Today.AddDays(30).ToString("yyyy-MM-dd"));
-            device.Run("tap Done");
-            device.WaitFor("Welcome to Countdown To The Cruise!");
-            device.Run("back");
-            device.WaitFor("MainPageFlyoutDetail");
-            return device;
-        }
+        static AndroidDevice.Device StartOnHomePage() => AppOnDevice.StartOnHomePage();
 
         /// <summary>The screen line of an image, or null.</summary>
         static string LineOf(string screen, string source)

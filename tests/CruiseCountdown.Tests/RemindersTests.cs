@@ -18,15 +18,7 @@ namespace CruiseCountdown.Tests
     /// </summary>
     public class RemindersTests
     {
-        internal static AndroidDevice.Device StartAndAnswer()
-        {
-            var device = AppOnDevice.Start();
-            device.WaitFor("What is the start date of your cruise?");
-            device.Run("pick DatePicker " + DateTime.Today.AddDays(30).ToString("yyyy-MM-dd"));
-            device.Run("tap Done");
-            device.WaitFor("Welcome to Countdown To The Cruise!");
-            return device;
-        }
+        internal static AndroidDevice.Device StartAndAnswer() => AppOnDevice.StartAndAnswer();
 
         [Fact]
         public void TheAlarmPostsTheDueAppNewsReminderAndTappingItOpensItsPage()

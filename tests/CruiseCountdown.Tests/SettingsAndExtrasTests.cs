@@ -19,17 +19,7 @@ namespace CruiseCountdown.Tests
         const string StoreUrl = "https://play.google.com/store/apps/details?id=com.example.CruiseCountdown";
 
         /// <summary>A first install: the trip date asked on the home page, the welcome page, back home.</summary>
-        static Device StartAtHome(params string[] extras)
-        {
-            var device = AppOnDevice.Start(extras);
-            device.WaitFor("What is the start date of your cruise?");
-            device.Run("pick DatePicker 2030-01-01");
-            device.Run("tap Done");
-            device.WaitFor("Welcome to Countdown To The Cruise!");
-            device.Run("back");
-            device.WaitFor("> MainPageFlyoutDetail");
-            return device;
-        }
+        static Device StartAtHome(params string[] extras) => AppOnDevice.StartOnHomePage(30, extras);
 
         /// <summary>Taps the flyout menu row whose label is exactly the text (several rows share words).</summary>
         static void TapMenu(Device device, string label)

@@ -20,11 +20,7 @@ namespace CruiseCountdown.Tests
         /// <summary>A phone where the cruise date is already set; then the trivia notification is tapped.</summary>
         static Device StartTrivia()
         {
-            var device = AppOnDevice.Start();
-            device.WaitFor("What is the start date of your cruise?");
-            device.Run("pick DatePicker 2030-01-01");
-            device.Run("tap Done");
-            device.WaitFor("Welcome to Countdown To The Cruise!");
+            var device = AppOnDevice.StartAndAnswer();
 
             device.Start("NotificationName=NewFeatureTrivia");
             device.WaitFor("Message From The Developer");

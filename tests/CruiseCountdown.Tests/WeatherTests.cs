@@ -29,13 +29,7 @@ namespace CruiseCountdown.Tests
         [Fact]
         public void SearchACityPickItAndReadItsForecastFromTheWeatherServer()
         {
-            var device = AppOnDevice.Start();
-            device.WaitFor("What is the start date of your cruise?");
-            device.Run("pick DatePicker 2030-01-01");
-            device.Run("tap Done");
-            device.WaitFor("Welcome to Countdown To The Cruise!");
-            device.Run("back");
-            device.WaitFor("> MainPageFlyoutDetail");
+            var device = AppOnDevice.StartOnHomePage();
             device.Run("flyout");
             device.Run("tap Weather");
 
