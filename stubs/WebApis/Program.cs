@@ -1,4 +1,4 @@
-// Stand-in web server for the outside web APIs the app calls (weather timeline, video playlist items, blog feed); it listens on 127.0.0.1 only.
+// Stand-in web server for the outside web APIs the app calls (weather timeline, video playlist items, blog feed, Firebase Cloud Messaging); it listens on 127.0.0.1 only.
 using System;
 using System.IO;
 using System.Net;
@@ -26,6 +26,8 @@ namespace WebApis
             var playlist = new PlaylistItemsApi(Path.Combine(dataDir, "youtube-playlist-items.json"));
             var blog = new BlogFeedApi(Path.Combine(dataDir, "blog-feed.xml"));
             var weather = new WeatherTimelineApi();
+            string serviceAccountFile = Environment.GetEnvironmentVariable("WEBAPIS_SERVICE_ACCOUNT_FILE");
+            var fcm = new FcmApi(string.IsNullOrWhiteSpace(serviceAccountFile) ? Path.Combine(AppContext.BaseDirectory, "firebase-service-account.json") : serviceAccountFile, $"http://127.0.0.1:{port}");
 
             var listener = new HttpListener();
             listener.Prefixes.Add($"http://127.0.0.1:{port}/");
@@ -35,11 +37,11 @@ namespace WebApis
             while (true)
             {
                 HttpListenerContext context = await listener.GetContextAsync();
-                _ = Task.Run(() => Handle(context, weather, playlist, blog));
+                _ = Task.Run(() => Handle(context, weather, playlist, blog, fcm));
             }
         }
 
-        private static void Handle(HttpListenerContext context, WeatherTimelineApi weather, PlaylistItemsApi playlist, BlogFeedApi blog)
+        private static void Handle(HttpListenerContext context, WeatherTimelineApi weather, PlaylistItemsApi playlist, BlogFeedApi blog, FcmApi fcm)
         {
             ApiResponse response;
             try
@@ -65,6 +67,14 @@ namespace WebApis
                 else if (request.Path.StartsWith(PngImage.PathPrefix, StringComparison.OrdinalIgnoreCase))
                 {
                     response = PngImage.Answer(request);
+                }
+                else if (request.Path == FcmApi.TokenPath)
+                {
+                    response = fcm.Token(request);
+                }
+                else if (request.Path.StartsWith(FcmApi.ProjectsPrefix, StringComparison.Ordinal))
+                {
+                    response = fcm.Answer(request);
                 }
                 else
                 {
@@ -105,11 +115,20 @@ namespace WebApis
             Path = queryStart < 0 ? rawUrl : rawUrl.Substring(0, queryStart);
             Query = System.Web.HttpUtility.ParseQueryString(queryStart < 0 ? "" : rawUrl.Substring(queryStart + 1));
             BaseUrl = $"http://{request.Headers["Host"] ?? request.Url.Authority}";
+            Method = request.HttpMethod;
+            Authorization = request.Headers["Authorization"];
+            using (var reader = new StreamReader(request.InputStream, Encoding.UTF8))
+            {
+                Body = reader.ReadToEnd();
+            }
         }
 
         public string Path { get; }
         public System.Collections.Specialized.NameValueCollection Query { get; }
         public string BaseUrl { get; }
+        public string Method { get; }
+        public string Authorization { get; }
+        public string Body { get; }
     }
 
     public class ApiResponse

@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the servers the app's outside calls go to on this machine: the WebApis stand-in (weather
-# timeline, video playlist items, blog feed) on 127.0.0.1:$WEBAPIS_PORT (default 5080), built first
-# if needed, and MariaDB for the place search (002_Shared/db/setup-db.sh; needs root).
+# timeline, video playlist items, blog feed, Firebase Cloud Messaging) on 127.0.0.1:$WEBAPIS_PORT
+# (default 5080), built first if needed, and MariaDB for the place search (002_Shared/db/setup-db.sh; needs root).
 # Progress goes to stderr; the variables to export go to stdout, so callers can do
 #   eval "$(bash stubs/WebApis/start-services.sh)"
 # "start-services.sh stop" stops the WebApis server this script started (MariaDB keeps running).
@@ -14,6 +14,9 @@ BASE_URL="http://127.0.0.1:$PORT"
 RUN_DIR="${WEBAPIS_RUN_DIR:-${TMPDIR:-/tmp}/webapis-$PORT}"
 PID_FILE="$RUN_DIR/webapis.pid"
 LOG_FILE="$RUN_DIR/webapis.log"
+# The push sender's service-account key for the FCM stand-in: written by the server at each start,
+# with a new private key, never kept in the repository.
+SERVICE_ACCOUNT_FILE="$RUN_DIR/firebase-service-account.json"
 
 log()
 {
@@ -43,7 +46,7 @@ else
     dotnet build "$HERE/WebApis.csproj" -nologo -v q -clp:ErrorsOnly >&2
     DLL="$HERE/bin/Debug/net10.0/WebApis.dll"
     log "starting WebApis on $BASE_URL (log: $LOG_FILE)"
-    WEBAPIS_PORT="$PORT" setsid nohup dotnet "$DLL" > "$LOG_FILE" 2>&1 < /dev/null &
+    WEBAPIS_PORT="$PORT" WEBAPIS_SERVICE_ACCOUNT_FILE="$SERVICE_ACCOUNT_FILE" setsid nohup dotnet "$DLL" > "$LOG_FILE" 2>&1 < /dev/null &
     echo $! > "$PID_FILE"
     for _ in $(seq 1 60); do
         if answers; then
@@ -64,3 +67,5 @@ log "ready"
 echo "export WEATHER_API_BASE_URL=$BASE_URL"
 echo "export YOUTUBE_API_BASE_URL=$BASE_URL"
 echo "export BLOG_FEED_URL=$BASE_URL/feed"
+echo "export FCM_API_BASE_URL=$BASE_URL"
+echo "export FIREBASE_SERVICE_ACCOUNT_FILE=$SERVICE_ACCOUNT_FILE"

@@ -1,7 +1,11 @@
 using System;
 using System.Linq;
+using System.Net.Http;
+using System.Text.Json.Nodes;
 using AndroidDevice;
 using Plugin.InAppBilling;
+using Shared.Enums;
+using Shared.ExtentionMethods;
 using Shared.Models;
 using Shared.Services;
 using Xamarin.Forms;
@@ -249,10 +253,9 @@ namespace CruiseCountdown.Tests
             Assert.Contains("ListView (no items)", device.WaitFor("> DebugNotificationsListPage"));
         }
 
-        [Fact]
-        public void TheFeatureTogglesEditorWritesToTheStoreAndOpensThePushAdmin()
+        /// <summary>Six taps on the version, then 1971 in the feature-toggles entry: Settings opens with the editor.</summary>
+        static void OpenFeatureTogglesEditor(Device device)
         {
-            var device = StartAtHome();
             OpenSettings(device);
             for (int tap = 0; tap < 6; tap++)
             {
@@ -268,6 +271,13 @@ namespace CruiseCountdown.Tests
             device.Run("back");
             OpenSettings(device);
             device.WaitFor("Save App Feature Toggles");
+        }
+
+        [Fact]
+        public void TheFeatureTogglesEditorWritesToTheStoreAndOpensThePushAdmin()
+        {
+            var device = StartAtHome();
+            OpenFeatureTogglesEditor(device);
 
             var rateUsSwitch = device.Items.Single(i => i.Line == "Label \"ShowRateUsButton\"").Number - 1;
             device.Run("toggle " + rateUsSwitch);
@@ -278,6 +288,36 @@ namespace CruiseCountdown.Tests
 
             device.Run("tap Firebase Push Admin");
             device.WaitFor("> FirebasePushAdminPage");
+        }
+
+        [Fact]
+        public void ThePushAdminSendsTheChosenPostToTheTopicThroughTheMessagingStandIn()
+        {
+            var device = StartAtHome();
+            OpenFeatureTogglesEditor(device);
+            device.Run("tap Firebase Push Admin");
+            device.WaitFor("item 1:");
+            var topic = device.Items.Single(i => i.Kind == "Picker");
+            device.Run("pick " + topic.Number + " Beta");
+            var post = device.Items.First(i => i.Kind == "item");
+            var sendPost = device.Items.First(i => i.Number > post.Number && i.Kind == "ImageButton");
+            device.Run("tap " + sendPost.Number);
+            // The label under each caption: Label "TEXT".
+            string Shown(string caption) => device.Items.First(i => i.Number == device.Items.Single(c => c.Line == $"Label \"{caption}\"").Number + 1).Line[7..^1];
+            string title = Shown("title:"), body = Shown("body:");
+            Assert.Contains(" · " + title + " · ", post.Line);
+            device.Run("tap " + device.Items.First(i => i.Kind == "ImageButton").Number);
+            device.Run("answer Send");
+
+            device.WaitFor("projects/push-stand-in/messages/");
+            string name = device.Dialogs.Last().Message;
+            string server = Environment.GetEnvironmentVariable("FCM_API_BASE_URL") ?? "http://127.0.0.1:5080";
+            using var http = new HttpClient();
+            var kept = JsonNode.Parse(http.GetStringAsync(server + "/v1/projects/push-stand-in/messages").Result)["messages"].AsArray()
+                .Single(m => (string)m["name"] == name)["message"];
+            Assert.Equal("Beta", (string)kept["topic"]);
+            Assert.Equal(title, (string)kept["data"][FBParamKeysEnum.TitleKey.Label()]);
+            Assert.Equal(body, (string)kept["data"][FBParamKeysEnum.BodyKey.Label()]);
         }
 
         [Fact]

@@ -66,9 +66,14 @@ namespace Shared.Services
             // while a default instance exists would fail.
             if (FirebaseApp.DefaultInstance is null)
             {
+                // FIREBASE_SERVICE_ACCOUNT_FILE and FCM_API_BASE_URL can point the sender at another
+                // credential and server, as WEATHER_API_BASE_URL does for the weather.
+                string serviceAccountFile = Environment.GetEnvironmentVariable("FIREBASE_SERVICE_ACCOUNT_FILE");
+                string fcmApiBaseUrl = Environment.GetEnvironmentVariable("FCM_API_BASE_URL");
                 FirebaseApp.Create(new AppOptions
                 {
-                    Credential = GoogleCredential.FromJson(jsonKey),
+                    Credential = GoogleCredential.FromJson(serviceAccountFile is null ? jsonKey : System.IO.File.ReadAllText(serviceAccountFile)),
+                    HttpClientFactory = fcmApiBaseUrl is null ? null : new BaseUrlHttpClientFactory(new Uri(fcmApiBaseUrl)),
                 });
             }
             // See documentation on defining a message payload.
@@ -182,6 +187,40 @@ namespace Shared.Services
             }
 
             return notificationParams;
+        }
+    }
+    /// <summary>
+    /// Sends FirebaseAdmin's requests to another server: scheme, host and port are replaced by
+    /// the base URL's, the path and query stay.
+    /// </summary>
+    class BaseUrlHttpClientFactory : Google.Apis.Http.HttpClientFactory
+    {
+        readonly Uri baseUrl;
+
+        public BaseUrlHttpClientFactory(Uri baseUrl)
+        {
+            this.baseUrl = baseUrl;
+        }
+
+        protected override System.Net.Http.HttpMessageHandler CreateHandler(Google.Apis.Http.CreateHttpClientArgs args)
+        {
+            return new BaseUrlHandler(baseUrl) { InnerHandler = base.CreateHandler(args) };
+        }
+
+        class BaseUrlHandler : System.Net.Http.DelegatingHandler
+        {
+            readonly Uri baseUrl;
+
+            public BaseUrlHandler(Uri baseUrl)
+            {
+                this.baseUrl = baseUrl;
+            }
+
+            protected override Task<System.Net.Http.HttpResponseMessage> SendAsync(System.Net.Http.HttpRequestMessage request, System.Threading.CancellationToken cancellationToken)
+            {
+                request.RequestUri = new Uri(baseUrl, request.RequestUri.PathAndQuery);
+                return base.SendAsync(request, cancellationToken);
+            }
         }
     }
     /// <summary>
