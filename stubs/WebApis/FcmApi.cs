@@ -1,5 +1,6 @@
 // Stand-in for Firebase Cloud Messaging (a server that sends to other machines; not rebuilt): the OAuth token endpoint a service-account credential posts its signed assertion to (/token) and the FCM v1 send endpoint (/v1/projects/{project}/messages:send). Accepted messages are kept, not delivered, and listed at GET /v1/projects/{project}/messages.
 using System;
+using System.Buffers.Text;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
@@ -31,7 +32,7 @@ namespace WebApis
             {
                 ["type"] = "service_account",
                 ["project_id"] = ProjectId,
-                ["private_key_id"] = Convert.ToHexString(SHA256.HashData(_key.ExportSubjectPublicKeyInfo())).ToLowerInvariant().Substring(0, 40),
+                ["private_key_id"] = Convert.ToHexStringLower(SHA256.HashData(_key.ExportSubjectPublicKeyInfo())).Substring(0, 40),
                 ["private_key"] = _key.ExportPkcs8PrivateKeyPem() + "\n",
                 ["client_email"] = ClientEmail,
                 ["client_id"] = "1",
@@ -57,12 +58,12 @@ namespace WebApis
             JsonNode claims;
             try
             {
-                if (parts.Length != 3 || (string)JsonNode.Parse(FromBase64Url(parts[0]))["alg"] != "RS256"
-                    || !_key.VerifyData(Encoding.ASCII.GetBytes(parts[0] + "." + parts[1]), FromBase64Url(parts[2]), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1))
+                if (parts.Length != 3 || (string)JsonNode.Parse(Base64Url.DecodeFromChars(parts[0]))["alg"] != "RS256"
+                    || !_key.VerifyData(Encoding.ASCII.GetBytes(parts[0] + "." + parts[1]), Base64Url.DecodeFromChars(parts[2]), HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1))
                 {
                     return TokenError("invalid_grant", "Invalid JWT Signature.");
                 }
-                claims = JsonNode.Parse(FromBase64Url(parts[1]));
+                claims = JsonNode.Parse(Base64Url.DecodeFromChars(parts[1]));
             }
             catch (Exception ex) when (ex is FormatException || ex is System.Text.Json.JsonException)
             {
@@ -77,7 +78,7 @@ namespace WebApis
                 return TokenError("invalid_grant", "Invalid JWT: Token must be a short-lived token and in a reasonable timeframe.");
             }
 
-            string token = "ya29." + Convert.ToHexString(SHA256.HashData(Encoding.ASCII.GetBytes(parts[2]))).ToLowerInvariant();
+            string token = "ya29." + Convert.ToHexStringLower(SHA256.HashData(Encoding.ASCII.GetBytes(parts[2])));
             _tokens[token] = DateTime.UtcNow.AddHours(1);
             var answer = new JsonObject { ["access_token"] = token, ["expires_in"] = 3600, ["token_type"] = "Bearer" };
             return ApiResponse.Text(200, answer.ToJsonString(), "application/json; charset=utf-8");
@@ -135,17 +136,11 @@ namespace WebApis
 
             lock (_messages)
             {
-                string id = (_messages.Count + 1) + ":" + Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(request.Body))).ToLowerInvariant().Substring(0, 16);
+                string id = (_messages.Count + 1) + ":" + Noise.Hash(request.Body).ToString("x8");
                 string name = $"projects/{project}/messages/{id}";
                 _messages.Add(new JsonObject { ["name"] = name, ["message"] = message.DeepClone() });
                 return ApiResponse.Text(200, new JsonObject { ["name"] = name }.ToJsonString(), "application/json; charset=UTF-8");
             }
-        }
-
-        private static byte[] FromBase64Url(string text)
-        {
-            string base64 = text.Replace('-', '+').Replace('_', '/');
-            return Convert.FromBase64String(base64.PadRight(base64.Length + (4 - base64.Length % 4) % 4, '='));
         }
 
         private static ApiResponse TokenError(string error, string description)
