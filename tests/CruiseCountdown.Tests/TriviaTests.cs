@@ -140,7 +140,8 @@ namespace CruiseCountdown.Tests
 
             Assert.Equal(movies, questions.Count(q => q.CategoryString == "MovieQuestions"));
             Assert.Equal(movies + parks, questions.Count);
-            Assert.Equal(questions.Count, questions.Select(q => q.Question).Distinct().Count());
+            // Park questions share their text and differ by picture, and two movie questions share Id 90.
+            Assert.Equal(questions.Count, questions.Select(q => (q.CategoryString, q.Id, q.Question)).Distinct().Count());
         }
 
         [Fact]
