@@ -82,15 +82,15 @@ namespace Shared.Models.Trivia.Questions
 							},
 							new Choice
 							{
-								Name = "Experimental Prototype Community of Tomorrow",
+								Name = "Environmental Prototype City of Tomorrow",
 							},
 							new Choice
 							{
-								Name = "Experimental Prototype Community of Tomorrow",
+								Name = "Entertainment Park Of Countries Together",
 							},
 							new Choice
 							{
-								Name = "Experimental Prototype Community of Tomorrow",
+								Name = "Experimental Park Of Culture and Technology",
 							},
 						},
 						CorrectAnswer = "Experimental Prototype Community of Tomorrow",
