@@ -85,6 +85,7 @@ namespace Shared.Pages
 			StopAnimation = true;
 			DeviceDisplay.KeepScreenOn = false;
 			SlideshowTimer?.Stop();
+			DeviceDisplay.MainDisplayInfoChanged -= DeviceDisplay_MainDisplayInfoChanged;
 			base.OnDisappearing();
 			// Sent after base handling, pairing with the "allowLandScapePortrait" message sent on
 			// appearing.
