@@ -59,7 +59,12 @@ namespace Shared.Pages.MainPage
             var lastItemSelected = (NotificationDetailsModel)e.Item;
             ((ListView)sender).SelectedItem = null;
 
-            await Launcher.OpenAsync(new Uri(lastItemSelected.PlanningResourceUrl));
+            if (!Uri.TryCreate(lastItemSelected.PlanningResourceUrl, UriKind.Absolute, out Uri resourceUri))
+            {
+                return;
+            }
+
+            await Launcher.OpenAsync(resourceUri);
         }
 
  
