@@ -104,6 +104,7 @@ namespace Shared.Pages.MainPage
                         AppSettings.ShowNewMainPageUI = true;
                         ShowOrHideNewMainPageUI(true);
                         DisplayBetaNotification();
+                        if (CameFromNotificationTitle.Contains("Beta")) CameFromNotificationTitle = "";
                     }
                     if (CameFromNotificationTitle == "GetAppForFreeYouTubeAndInstagram" && !AppSettings.FreeYouTubeInstagramPopUpAlreadyShown)
                     {
@@ -120,7 +121,7 @@ namespace Shared.Pages.MainPage
                 }
 
                 //Show New UI message
-                if (!AppSettings.NewUIMessageAlreadyShown && AppSettings.AppDownloadDate <= DateTime.ParseExact("08/20/2022","MM/dd/yyyy", null))
+                if (!AppSettings.NewUIMessageAlreadyShown && AppSettings.AppDownloadDate <= new DateTime(2022, 8, 20))
                 {
                     AppSettings.NewUIMessageAlreadyShown = true;
                     string generalMessage = "I added 2 new designs for the homepage. You can toggle between the 2 new designs, as well as the old design, by using the menu in the top left."
