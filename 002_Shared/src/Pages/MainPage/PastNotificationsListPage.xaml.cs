@@ -61,6 +61,9 @@ namespace Shared.Pages.MainPage
 
             (sender as ListView).SelectedItem = null;
 
+            if (string.IsNullOrEmpty(notification.PlanningResourceUrl))
+                return;
+
             await Launcher.OpenAsync(new Uri(notification.PlanningResourceUrl));
         }
 
