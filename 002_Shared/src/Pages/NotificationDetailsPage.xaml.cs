@@ -146,6 +146,8 @@ namespace Shared.Pages
                     var diags = new Dictionary<string, string>{{"_cameFromNotification", _cameFromNotification.ToString()}, {"_notificationDetail.NameId", _notificationDetail.NameId}};
                     Analytics.TrackEvent("NotificationDetailsPage NULL 143", diags);
                 }
+
+                _cameFromNotification = false;
             }
 
 
