@@ -172,6 +172,8 @@ namespace Shared.Pages
                     PopUpService.GeneralOk((AbsoluteLayout)this.Content, "New Photos!", "New photos have been added for your enjoyment!", "Close");
                     Analytics.TrackEvent(nameof(ReceivedNewPhotosPopUp));
                 }
+
+                this.RenderNotificationName = "";
             }
         }
 
