@@ -102,6 +102,7 @@ namespace Shared.Pages.TabbedPagePackingList
                 // Puts the main menu beneath the first page in the stack so going back from a
                 // notification lands on it; a blank name or an empty stack skips this.
                 navigationDispatcher.InsertPageBefore(new MainPageFlyout(""), Navigation.NavigationStack.First());
+                RenderNotificationName = "";
             }
         }
 
