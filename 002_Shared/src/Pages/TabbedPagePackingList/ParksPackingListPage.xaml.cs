@@ -203,7 +203,7 @@ namespace Shared.Pages.TabbedPagePackingList
             tempEventArgs = e;
 
             //The item we click from is not nessesarly where we want to add to.
-            var currentPackingItem = (sender as Button).CommandParameter as PackingItem;
+            var currentPackingItem = (sender as Button)?.CommandParameter as PackingItem;
 
             if (currentPackingItem != null)
                 AddItem(currentPackingItem.Group);

@@ -172,7 +172,7 @@ namespace Shared.Pages.TabbedPagePackingList
             tempSender = sender;
             tempEventArgs = e;
 
-            var btn = (sender as Button).CommandParameter as PackingItem;
+            var btn = (sender as Button)?.CommandParameter as PackingItem;
             if(btn != null)
             {
                 AddItem(btn.Group);
