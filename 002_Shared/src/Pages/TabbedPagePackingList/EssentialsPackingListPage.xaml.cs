@@ -334,7 +334,8 @@ namespace Shared.Pages.TabbedPagePackingList
             UpdateListContent();
             // The new group is appended last in AllGroups and so last in ExpandedGroups. This
             // scrolls to the first row of that group.
-            GroupedListView.ScrollTo(ExpandedGroups[ExpandedGroups.Count - 1][0], ExpandedGroups[ExpandedGroups.Count - 1], ScrollToPosition.Start, true);
+            if (ExpandedGroups[ExpandedGroups.Count - 1].Count > 0)
+                GroupedListView.ScrollTo(ExpandedGroups[ExpandedGroups.Count - 1][0], ExpandedGroups[ExpandedGroups.Count - 1], ScrollToPosition.Start, true);
         }
 
         #endregion Add New Item

@@ -336,7 +336,8 @@ namespace Shared.Pages.TabbedPagePackingList
                 // The credit is spent only after the group has been saved and added to AllGroups.
                 if (!AppSettings.FullApp) RemoveCreditAndUpdateLabel();
                 UpdateListContent();
-                GroupedListView.ScrollTo(ExpandedGroups[ExpandedGroups.Count - 1][0], ExpandedGroups[ExpandedGroups.Count - 1], ScrollToPosition.Start, true);
+                if (ExpandedGroups[ExpandedGroups.Count - 1].Count > 0)
+                    GroupedListView.ScrollTo(ExpandedGroups[ExpandedGroups.Count - 1][0], ExpandedGroups[ExpandedGroups.Count - 1], ScrollToPosition.Start, true);
             }
         }
 

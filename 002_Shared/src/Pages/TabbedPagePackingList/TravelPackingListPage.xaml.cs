@@ -321,9 +321,10 @@ namespace Shared.Pages.TabbedPagePackingList
 
             UpdateListContent();
 
-            // A newly added group is not expanded, so index 0 of its header assumes it has at
-            // least one row.
-            GroupedListView.ScrollTo(ExpandedGroups[ExpandedGroups.Count - 1][0], (ExpandedGroups[ExpandedGroups.Count - 1]), ScrollToPosition.Start, true);
+            // A newly added group is not expanded, so it is only scrolled to when its header has
+            // at least one row.
+            if (ExpandedGroups[ExpandedGroups.Count - 1].Count > 0)
+                GroupedListView.ScrollTo(ExpandedGroups[ExpandedGroups.Count - 1][0], (ExpandedGroups[ExpandedGroups.Count - 1]), ScrollToPosition.Start, true);
         }
 
         private async void DeleteItem(object sender, EventArgs e)
