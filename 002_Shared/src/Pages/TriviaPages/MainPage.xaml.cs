@@ -97,8 +97,11 @@ namespace Shared.Pages.TriviaPages
         {
             // The drawer closes before the action runs, so an alert or email screen is not shown
             // behind the open menu.
+            if (e.SelectedItem == null)
+                return;
             navigationDrawer.ToggleDrawer();
             ((sender as ListView).SelectedItem as MenuItem).MenuAction();
+            (sender as ListView).SelectedItem = null;
         }
 
         async void FunFactsButton_Clicked(object sender, EventArgs e)
