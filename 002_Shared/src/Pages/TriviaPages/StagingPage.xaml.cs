@@ -157,11 +157,10 @@ namespace Shared.Pages.TriviaPages
                 var topYearScores =
                     await _firebaseService.GetTopScoresByTimeFrameAsync(_gameCategory, _gameMode,
                         TimeFrameEnum.AllTime, 3, topScores);
-                // Indexes 0 to 2 are read directly, so each list must hold at least three entries
-                // or this throws.
-                lblFirstNameAndScoreAllTime.Text = topYearScores[0].Name + " " + topYearScores[0].Score.ToString("###0") + " (" + topYearScores[0].TimePlayed.ToString("###0.0") + ")";
-                lblSecondNameAndScoreAllTime.Text = topYearScores[1].Name + " " + topYearScores[1].Score.ToString("###0") + " (" + topYearScores[1].TimePlayed.ToString("###0.0") + ")";
-                lblThirdNameAndScoreAllTime.Text = topYearScores[2].Name + " " + topYearScores[2].Score.ToString("###0") + " (" + topYearScores[2].TimePlayed.ToString("###0.0") + ")";
+                // A label whose index is past the end of the list is left blank.
+                lblFirstNameAndScoreAllTime.Text = topYearScores.Count() > 0 ? topYearScores[0].Name + " " + topYearScores[0].Score.ToString("###0") + " (" + topYearScores[0].TimePlayed.ToString("###0.0") + ")" : "";
+                lblSecondNameAndScoreAllTime.Text = topYearScores.Count() > 1 ? topYearScores[1].Name + " " + topYearScores[1].Score.ToString("###0") + " (" + topYearScores[1].TimePlayed.ToString("###0.0") + ")" : "";
+                lblThirdNameAndScoreAllTime.Text = topYearScores.Count() > 2 ? topYearScores[2].Name + " " + topYearScores[2].Score.ToString("###0") + " (" + topYearScores[2].TimePlayed.ToString("###0.0") + ")" : "";
                 // The all-time shimmer stops here, before the week query runs, so the all-time
                 // board shows while the week board is still loading.
                 LeaderBoardShimmerViewAllTime.IsActive = false;
@@ -170,9 +169,9 @@ namespace Shared.Pages.TriviaPages
                 var topYearScores2 =
                     await _firebaseService.GetTopScoresByTimeFrameAsync(_gameCategory, _gameMode,
                         TimeFrameEnum.Week, 3, topScores);
-                lblFirstNameAndScoreWeek.Text = topYearScores2[0].Name + " " + topYearScores2[0].Score.ToString("###0") + " (" + topYearScores2[0].TimePlayed.ToString("###0.0") + ")";
-                lblSecondNameAndScoreWeek.Text = topYearScores2[1].Name + " " + topYearScores2[1].Score.ToString("###0") + " (" + topYearScores2[1].TimePlayed.ToString("###0.0") + ")";
-                lblThirdNameAndScoreWeek.Text = topYearScores2[2].Name + " " + topYearScores2[2].Score.ToString("###0") + " (" + topYearScores2[2].TimePlayed.ToString("###0.0") + ")";
+                lblFirstNameAndScoreWeek.Text = topYearScores2.Count() > 0 ? topYearScores2[0].Name + " " + topYearScores2[0].Score.ToString("###0") + " (" + topYearScores2[0].TimePlayed.ToString("###0.0") + ")" : "";
+                lblSecondNameAndScoreWeek.Text = topYearScores2.Count() > 1 ? topYearScores2[1].Name + " " + topYearScores2[1].Score.ToString("###0") + " (" + topYearScores2[1].TimePlayed.ToString("###0.0") + ")" : "";
+                lblThirdNameAndScoreWeek.Text = topYearScores2.Count() > 2 ? topYearScores2[2].Name + " " + topYearScores2[2].Score.ToString("###0") + " (" + topYearScores2[2].TimePlayed.ToString("###0.0") + ")" : "";
             }
             else
             {
@@ -180,18 +179,18 @@ namespace Shared.Pages.TriviaPages
                 var topYearScores =
                     await _firebaseService.GetTopScoresByTimeFrameAsync(_gameCategory, _gameMode,
                         TimeFrameEnum.AllTime, 3, topScores);
-                lblFirstNameAndScoreAllTime.Text = topYearScores[0].Name + "(" + topYearScores[0].Score.ToString(scoreFormat) + ")";
-                lblSecondNameAndScoreAllTime.Text = topYearScores[1].Name + "(" + topYearScores[1].Score.ToString(scoreFormat) + ")";
-                lblThirdNameAndScoreAllTime.Text = topYearScores[2].Name + "(" + topYearScores[2].Score.ToString(scoreFormat) + ")";
+                lblFirstNameAndScoreAllTime.Text = topYearScores.Count() > 0 ? topYearScores[0].Name + "(" + topYearScores[0].Score.ToString(scoreFormat) + ")" : "";
+                lblSecondNameAndScoreAllTime.Text = topYearScores.Count() > 1 ? topYearScores[1].Name + "(" + topYearScores[1].Score.ToString(scoreFormat) + ")" : "";
+                lblThirdNameAndScoreAllTime.Text = topYearScores.Count() > 2 ? topYearScores[2].Name + "(" + topYearScores[2].Score.ToString(scoreFormat) + ")" : "";
                 LeaderBoardShimmerViewAllTime.IsActive = false;
 
                 //Leader Board This Week
                 var topScores3 =
                     await _firebaseService.GetTopScoresByTimeFrameAsync(_gameCategory, _gameMode,
                         TimeFrameEnum.Week, 3, topScores);
-                lblFirstNameAndScoreWeek.Text = topScores3[0].Name + "(" + topScores3[0].Score.ToString(scoreFormat) + ")";
-                lblSecondNameAndScoreWeek.Text = topScores3[1].Name + "(" + topScores3[1].Score.ToString(scoreFormat) + ")";
-                lblThirdNameAndScoreWeek.Text = topScores3[2].Name + "(" + topScores3[2].Score.ToString(scoreFormat) + ")";
+                lblFirstNameAndScoreWeek.Text = topScores3.Count() > 0 ? topScores3[0].Name + "(" + topScores3[0].Score.ToString(scoreFormat) + ")" : "";
+                lblSecondNameAndScoreWeek.Text = topScores3.Count() > 1 ? topScores3[1].Name + "(" + topScores3[1].Score.ToString(scoreFormat) + ")" : "";
+                lblThirdNameAndScoreWeek.Text = topScores3.Count() > 2 ? topScores3[2].Name + "(" + topScores3[2].Score.ToString(scoreFormat) + ")" : "";
             }
             // The week shimmer is turned off in both branches, after its labels are filled.
             LeaderBoardShimmerViewWeek.IsActive = false;
