@@ -23,6 +23,8 @@ namespace Shared.Pages.TriviaPages
         public int CurrentQuestionIndex;
 
         bool PageLoading;
+        bool PageVisible;
+        bool TimerRunning;
         /// <summary>
         /// True on the final question. With an empty list, Count - 1 is -1, so this is already true
         /// at index 0.
@@ -91,6 +93,7 @@ namespace Shared.Pages.TriviaPages
         protected override void OnAppearing()
         {
             base.OnAppearing();
+            PageVisible = true;
             {
                 progressBar.IsVisible = (CurrentRound.GameMode == GameModeEnum.Speed || CurrentRound.GameMode == GameModeEnum.HowMany) ? true : false;
                 // OnAppearing fires again each time the page comes back into view, so the first
@@ -99,12 +102,19 @@ namespace Shared.Pages.TriviaPages
                 {
                     LoadNextQuestion();
                 }
+                else if (!TimerRunning && (CurrentRound.GameMode == GameModeEnum.Speed || CurrentRound.GameMode == GameModeEnum.HowMany)
+                    && CurrentRound.CurrentQuestion != null && CurrentRound.CurrentQuestion.AnsweredCorrect == null
+                    && string.IsNullOrWhiteSpace(CurrentRound.CurrentQuestion.SelectedChoice))
+                {
+                    StartSpeedCountdownPointIndicator();
+                }
                 PageLoading = false;
             }
         }
         protected override void OnDisappearing()
         {
             base.OnDisappearing();
+            PageVisible = false;
             try
             {
                 ClosePopupAndSetTcsToDefaults();
@@ -242,6 +252,7 @@ namespace Shared.Pages.TriviaPages
 
         private async void StartSpeedCountdownPointIndicator()
         {
+            TimerRunning = true;
             // The 3-2-1 intro plays only while no answers are counted. QuestionsAnsweredCount is
             // refreshed by UpdateScorePanel, so it is back to 0 after a restart.
             if (CurrentRound.QuestionsAnsweredCount == 0)
@@ -255,10 +266,11 @@ namespace Shared.Pages.TriviaPages
             // Maximum of 30. Returning false stops the timer.
             Device.StartTimer(TimeSpan.FromMilliseconds(100), () =>
             {
-                // A choice has been made and grading is already under way, so this question's
-                // timer stops.
-                if (!string.IsNullOrWhiteSpace(CurrentRound.CurrentQuestion.SelectedChoice))
+                // A choice has been made and grading is already under way, or the page is out of
+                // view, so this question's timer stops.
+                if (!PageVisible || !string.IsNullOrWhiteSpace(CurrentRound.CurrentQuestion.SelectedChoice))
                 {
+                    TimerRunning = false;
                     return false;
                 }
                 else
