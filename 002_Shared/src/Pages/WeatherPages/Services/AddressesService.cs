@@ -109,7 +109,8 @@ namespace Shared.Pages.WeatherPages.Services
             {
                 foreach (WeatherLocationInfo wli in savedWeatherLocations)
                 {
-                    wli.WeatherLocation = new AllCountriesInfoAutoCompletePrediction { LegacyDescription = wli.description };
+                    if (wli.WeatherLocation == null)
+                        wli.WeatherLocation = new AllCountriesInfoAutoCompletePrediction { LegacyDescription = wli.description };
                 }
 
                 SaveUpdatedWeatherLocations(savedWeatherLocations);
