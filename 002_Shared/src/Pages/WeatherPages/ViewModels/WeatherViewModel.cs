@@ -206,9 +206,12 @@ namespace Shared.Pages.WeatherPages.ViewModels
 
         public string TimeStringToAmPm(string timeString)
         {
-            // Throws on text that does not parse. A time-only value such as "06:30:00" gives today
-            // at that time, shown in the current culture's short time format.
-            var tempDate = DateTime.Parse(timeString);
+            // Text that is missing or does not parse gives an empty string. A time-only value such
+            // as "06:30:00" gives today at that time, shown in the current culture's short time format.
+            if (!DateTime.TryParse(timeString, out var tempDate))
+            {
+                return "";
+            }
             return tempDate.ToShortTimeString();
         }
     }
