@@ -79,6 +79,7 @@ namespace Shared.Pages
                     //I think if we don't do this then you end up with a blank white page and aren't able to go back to the mainpage correctly.
                     var navigationDispatcher = new NavigationDispatcher(Navigation);
                     navigationDispatcher.InsertPageBefore(new MainPageFlyout(""), Navigation.NavigationStack.First());
+                    RenderNotificationName = "";
                 }
             }
         }
