@@ -63,6 +63,7 @@ namespace Shared.Pages
                         var dispatcher = new NavigationDispatcher(Navigation);
                         dispatcher.InsertPageBefore(new MainPageFlyout(string.Empty), Navigation.NavigationStack.First());
                     }
+                    _cameFromNotificationTitle = comingBackFromSite;
                     return;
                 }
                 else if(_cameFromNotificationTitle == comingBackFromSite)
