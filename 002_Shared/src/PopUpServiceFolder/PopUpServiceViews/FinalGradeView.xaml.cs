@@ -143,6 +143,9 @@ namespace Shared.PopUpServiceFolder.PopUpServiceViews
             {
                 // On any failure the flag stays false, so a later button press retries the
                 // submission.
+                activityIndicator.IsRunning = false;
+                activityIndicator.IsVisible = false;
+                HideOrShowButtons();
                 return false;
             }
             return true;
