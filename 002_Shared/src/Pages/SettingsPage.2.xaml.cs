@@ -298,7 +298,15 @@ namespace Shared.Pages
         {
             AppSettings.AppFeatureToggles.CurrentAppPrices = globalCurrentAppPrices;
             var appFeatureTogglesService = new AppFeatureTogglesService();
-            await appFeatureTogglesService.UpdateAppFeatureTogglesDatabaseRecord(AppSettings.AppFeatureToggles);
+            try
+            {
+                await appFeatureTogglesService.UpdateAppFeatureTogglesDatabaseRecord(AppSettings.AppFeatureToggles);
+            }
+            catch (Exception ex)
+            {
+                await DisplayAlert("", ex.Message, "Close");
+                return;
+            }
             await DisplayAlert("", "Worked!", "Close");
         }
 

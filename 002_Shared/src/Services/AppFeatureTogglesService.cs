@@ -41,13 +41,14 @@ namespace Shared.Services
         {
             try
             {
-                // Errors are swallowed, so a failed write is invisible to the caller.
+                // Errors are passed on, so a failed write is visible to the caller.
                 await firebase
                      .Child(nameof(AppFeatureToggles))
                      .PostAsync(AddNewAppFeatureTogglesModel);
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
 
@@ -61,6 +62,7 @@ namespace Shared.Services
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
     }
