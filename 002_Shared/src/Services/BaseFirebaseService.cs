@@ -84,6 +84,7 @@ namespace Shared.Services
             }
             catch (Exception ex)
             {
+                throw;
             }
         }
     }

@@ -35,7 +35,14 @@ namespace Shared.Services
 
             featureProperty.SetValue(currentResults, (int)featureProperty.GetValue(currentResults) + 1);
 
-            await UpdateDatabaseRecord(currentResults);
+            try
+            {
+                await UpdateDatabaseRecord(currentResults);
+            }
+            catch (System.Exception)
+            {
+                return null;
+            }
             return await GetCurrentVotingResults();
         }
     }
