@@ -827,9 +827,9 @@ namespace Shared.Services
         public static void SetNotificationDelivered(string name, bool value)
         {
             AppSettingsService.SetBool("NotificationDelivered" + name, value);
-            // The delivered date is rewritten only when the stored date already equals today.
+            // The delivered date is rewritten only when the stored date differs from today.
             // Otherwise the existing date is kept.
-            if (GetNotificationDeliveredDate(name).Date == DateTime.Now.Date)
+            if (GetNotificationDeliveredDate(name).Date != DateTime.Now.Date)
             {
                 SetNotificationDeliveredDate(name, DateTime.Now.Date);
             }
