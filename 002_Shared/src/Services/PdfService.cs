@@ -43,7 +43,7 @@ namespace Shared.Services
                 if (PdfSettings.PlaceEachListOnSeparatePages || doesListFit)
                 {
                     //don't add an extra page if it's the first list as we don't want a blank first page
-                    if (packingListGroups.IndexOf(packingList) != 0)
+                    if (backgroundYValue > 0)
                     {
                         document.Pages.Add();
                         backgroundYValue = 0;
