@@ -208,14 +208,12 @@ namespace Shared.Services
         }
 
         /// <summary>
-        /// Wraps the bytes in a single MemoryStream. Every call of the factory returns that same
-        /// instance and does not rewind it.
+        /// Every call of the factory wraps the bytes in a new MemoryStream that starts at the
+        /// beginning.
         /// </summary>
         public static ImageSource ByteArrayToImageSource(byte[] byteArrayIn)
         {
-            var stream = new MemoryStream(byteArrayIn);
-
-            return ImageSource.FromStream(() => { return stream; });
+            return ImageSource.FromStream(() => { return new MemoryStream(byteArrayIn); });
         }
 
         /// <summary>
