@@ -190,9 +190,9 @@ namespace Shared
             {
                 { "After Received", "Deleted" }
             };
-            // The indexer on Data is used directly, so the payload must carry a "title" entry for
-            // this event to be recorded.
-            Analytics.TrackEvent("FBN " + e.Data["title"]?.ToString(), dBlog);
+            // A payload without a "title" entry is recorded with an empty title.
+            e.Data.TryGetValue("title", out var title);
+            Analytics.TrackEvent("FBN " + title?.ToString(), dBlog);
         }
 
         private void Current_OnNotificationAction(object source, FirebasePushNotificationResponseEventArgs e)
