@@ -1,3 +1,4 @@
+using System.Globalization;
 using Xunit;
 
 namespace CruiseCountdown.Tests
@@ -20,6 +21,24 @@ namespace CruiseCountdown.Tests
             string home = device.WaitFor("MainPageFlyoutDetail");
             Assert.Contains("Label \"Days\"", home);
             Assert.DoesNotContain("What is the start date of your cruise?", home);
+        }
+
+        [Fact]
+        public void TheFirstRunStartsOnADeviceSetToArabicOfSaudiArabia()
+        {
+            // That culture writes dates in the Umm al-Qura calendar.
+            var culture = CultureInfo.DefaultThreadCurrentCulture;
+            CultureInfo.DefaultThreadCurrentCulture = new CultureInfo("ar-SA");
+            try
+            {
+                var device = AppOnDevice.Start();
+                device.WaitFor("What is the start date of your cruise?");
+                Assert.Empty(device.Crashes);
+            }
+            finally
+            {
+                CultureInfo.DefaultThreadCurrentCulture = culture;
+            }
         }
 
         [Theory]

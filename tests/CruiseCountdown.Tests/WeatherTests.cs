@@ -105,9 +105,11 @@ namespace CruiseCountdown.Tests
         public void LegacySavedPlacesAreUpgradedAndTheirForecastIsAskedByTheirText()
         {
             const string legacy = "{\"description\":\"Orlando, Florida\",\"Id\":\"100\"}";
+            // A place picked in a later version, saved beside the legacy one, keeps its location.
+            const string picked = "{\"WeatherLocation\":{\"City\":\"Miami\",\"State\":\"FL\",\"PostalCode\":\"33101\",\"Country\":\"US\",\"Latitude\":\"25.7743\",\"Longitude\":\"-80.1937\"},\"Id\":\"101\"}";
             var device = StartWithPreferences(new Dictionary<string, object>
             {
-                ["SavedWeatherLocations"] = "[" + legacy + "]",
+                ["SavedWeatherLocations"] = "[" + legacy + "," + picked + "]",
                 ["CurrentWeatherLocationInfo"] = legacy,
             });
 
@@ -120,6 +122,7 @@ namespace CruiseCountdown.Tests
             string saved = device.OnMain(() => AppSettingsService.GetString("SavedWeatherLocations"));
             Assert.Contains("\"LegacyDescription\":\"Orlando, Florida\"", saved);
             Assert.Contains("\"Id\":\"100\"", saved);
+            Assert.Contains("\"PostalCode\":\"33101\"", saved);
         }
 
         [Theory]
