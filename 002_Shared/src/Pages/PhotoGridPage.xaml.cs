@@ -32,7 +32,7 @@ namespace Shared.Pages
         double pageWidth;
         #endregion
 
-        // this() (PhotoGridPage.3) first sets the title, hides the navigation bar and turns on
+        // this() (PhotoGridPage.PageProperties.cs) first sets the title, hides the navigation bar and turns on
         // the EnableBackButtonOverride tested below, so every caller gets the whole set-up.
         public PhotoGridPage(string renderNotificationName = "") : this()
         {
@@ -42,7 +42,7 @@ namespace Shared.Pages
             this.RenderNotificationName = renderNotificationName;
 
             InitializeComponent();
-            // Each list row is the two-photo row built by PhotoRowTemplate (PhotoGridPage.4).
+            // Each list row is the two-photo row built by PhotoRowTemplate (PhotoGridPage.RowTemplate.cs).
             this.PhotoListview.ItemTemplate = new DataTemplate(new PhotoRowTemplate { root = this }.LoadDataTemplate);
 
             MainPageMenuService.SetAlreadyVisited(MainPageMenuEnum.SelectPhotos, true);

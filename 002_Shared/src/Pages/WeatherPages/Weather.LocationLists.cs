@@ -115,7 +115,7 @@ namespace Shared.Pages.WeatherPages
         }
 
         /// <summary>
-        /// One saved-location card, taken from Weather.5's CreateSavedWeatherLocationTemplate (that
+        /// One saved-location card, taken from CreateSavedWeatherLocationTemplate in Weather.SavedLocationTemplate.cs (that
         /// file is from another app and stays out of the build). Tapping the name runs the row's
         /// SavedWeatherLocation_TappedCommand2; the trash button shows when CanDelete.
         /// </summary>

@@ -83,7 +83,7 @@ namespace Shared.Pages.WeatherPages
             });
         }
 
-        // The search result rows that CreateSearchResultsList (weather.3) asks for.
+        // The search result rows that CreateSearchResultsList (Weather.LocationLists.cs) asks for.
         private object CreateSearchResultCell() => CreatePredictionTemplate().CreateContent();
     }
 }

@@ -5,7 +5,7 @@ namespace Shared.Pages.WeatherPages
 {
     public partial class Weather : ContentPage
     {
-        // The hourly panel that CreateDayCell's expander (Weather.6) asks for.
+        // The hourly panel that CreateDayCell's expander (Weather.DayCell.cs) asks for.
         private View CreateHourCell() => CreateHourlyForecastPanel();
 
         private View CreateHourlyForecastPanel()

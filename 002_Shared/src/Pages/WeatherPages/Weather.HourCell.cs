@@ -120,7 +120,7 @@ namespace Shared.Pages.WeatherPages {
 			return root;
 		}
 
-		// The hour items that CreateHourlyForecastPanel (Weather.7) asks for.
+		// The hour items that CreateHourlyForecastPanel (Weather.HourlyPanel.cs) asks for.
 		private View CreateHourTemplate() => CreateHourlyWeatherItem();
 
 		private StackLayout CreateWeatherStat(int column, string iconResourceKey, string valuePath, string caption){
