@@ -235,7 +235,6 @@ namespace Shared.Services
         /// <returns></returns>
         static List<INotification> GetBeachCountdownNotifications()
         {
-            //PSS#118
             //Add notifications
             //App Release notification on 11/10/2022
             var notifications = new List<INotification>();
@@ -420,7 +419,6 @@ namespace Shared.Services
         /// <returns></returns>
         static List<INotification> GetUniversalStudiosCountdownNotifications()
         {
-            //UST#37
             //Add notifications
             //App Release notification on 09/10/2022
             var notifications = new List<INotification>();
