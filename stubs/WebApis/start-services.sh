@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Starts the servers the app's outside calls go to on this machine: the WebApis stand-in (weather
 # timeline, video playlist items, blog feed, Firebase Cloud Messaging) on 127.0.0.1:$WEBAPIS_PORT
-# (default 5080), built first if needed, and MariaDB for the place search (002_Shared/db/setup-db.sh; needs root).
+# (default 5080), built first if needed, and MariaDB for the place search (Shared/db/setup-db.sh; needs root).
 # Progress goes to stderr; the variables to export go to stdout, so callers can do
 #   eval "$(bash stubs/WebApis/start-services.sh)"
 # "start-services.sh stop" stops the WebApis server this script started (MariaDB keeps running).
@@ -61,7 +61,7 @@ else
     fi
 fi
 
-bash "$ROOT/002_Shared/db/setup-db.sh" >&2
+bash "$ROOT/Shared/db/setup-db.sh" >&2
 
 log "ready"
 echo "export WEATHER_API_BASE_URL=$BASE_URL"
