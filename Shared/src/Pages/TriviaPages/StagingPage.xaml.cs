@@ -154,43 +154,43 @@ namespace Shared.Pages.TriviaPages
             if (_gameMode == GameModeEnum.HowMany)
             {
                 //Leader Board All-Time
-                var topYearScores =
+                var topAllTimeScores =
                     await _firebaseService.GetTopScoresByTimeFrameAsync(_gameCategory, _gameMode,
                         TimeFrameEnum.AllTime, 3, topScores);
                 // A label whose index is past the end of the list is left blank.
-                lblFirstNameAndScoreAllTime.Text = topYearScores.Count() > 0 ? topYearScores[0].Name + " " + topYearScores[0].Score.ToString("###0") + " (" + topYearScores[0].TimePlayed.ToString("###0.0") + ")" : "";
-                lblSecondNameAndScoreAllTime.Text = topYearScores.Count() > 1 ? topYearScores[1].Name + " " + topYearScores[1].Score.ToString("###0") + " (" + topYearScores[1].TimePlayed.ToString("###0.0") + ")" : "";
-                lblThirdNameAndScoreAllTime.Text = topYearScores.Count() > 2 ? topYearScores[2].Name + " " + topYearScores[2].Score.ToString("###0") + " (" + topYearScores[2].TimePlayed.ToString("###0.0") + ")" : "";
+                lblFirstNameAndScoreAllTime.Text = topAllTimeScores.Count() > 0 ? topAllTimeScores[0].Name + " " + topAllTimeScores[0].Score.ToString("###0") + " (" + topAllTimeScores[0].TimePlayed.ToString("###0.0") + ")" : "";
+                lblSecondNameAndScoreAllTime.Text = topAllTimeScores.Count() > 1 ? topAllTimeScores[1].Name + " " + topAllTimeScores[1].Score.ToString("###0") + " (" + topAllTimeScores[1].TimePlayed.ToString("###0.0") + ")" : "";
+                lblThirdNameAndScoreAllTime.Text = topAllTimeScores.Count() > 2 ? topAllTimeScores[2].Name + " " + topAllTimeScores[2].Score.ToString("###0") + " (" + topAllTimeScores[2].TimePlayed.ToString("###0.0") + ")" : "";
                 // The all-time shimmer stops here, before the week query runs, so the all-time
                 // board shows while the week board is still loading.
                 LeaderBoardShimmerViewAllTime.IsActive = false;
 
                 //Leader Board This Week
-                var topYearScores2 =
+                var topWeekScores =
                     await _firebaseService.GetTopScoresByTimeFrameAsync(_gameCategory, _gameMode,
                         TimeFrameEnum.Week, 3, topScores);
-                lblFirstNameAndScoreWeek.Text = topYearScores2.Count() > 0 ? topYearScores2[0].Name + " " + topYearScores2[0].Score.ToString("###0") + " (" + topYearScores2[0].TimePlayed.ToString("###0.0") + ")" : "";
-                lblSecondNameAndScoreWeek.Text = topYearScores2.Count() > 1 ? topYearScores2[1].Name + " " + topYearScores2[1].Score.ToString("###0") + " (" + topYearScores2[1].TimePlayed.ToString("###0.0") + ")" : "";
-                lblThirdNameAndScoreWeek.Text = topYearScores2.Count() > 2 ? topYearScores2[2].Name + " " + topYearScores2[2].Score.ToString("###0") + " (" + topYearScores2[2].TimePlayed.ToString("###0.0") + ")" : "";
+                lblFirstNameAndScoreWeek.Text = topWeekScores.Count() > 0 ? topWeekScores[0].Name + " " + topWeekScores[0].Score.ToString("###0") + " (" + topWeekScores[0].TimePlayed.ToString("###0.0") + ")" : "";
+                lblSecondNameAndScoreWeek.Text = topWeekScores.Count() > 1 ? topWeekScores[1].Name + " " + topWeekScores[1].Score.ToString("###0") + " (" + topWeekScores[1].TimePlayed.ToString("###0.0") + ")" : "";
+                lblThirdNameAndScoreWeek.Text = topWeekScores.Count() > 2 ? topWeekScores[2].Name + " " + topWeekScores[2].Score.ToString("###0") + " (" + topWeekScores[2].TimePlayed.ToString("###0.0") + ")" : "";
             }
             else
             {
                 //Leader Board All-Time
-                var topYearScores =
+                var topAllTimeScores =
                     await _firebaseService.GetTopScoresByTimeFrameAsync(_gameCategory, _gameMode,
                         TimeFrameEnum.AllTime, 3, topScores);
-                lblFirstNameAndScoreAllTime.Text = topYearScores.Count() > 0 ? topYearScores[0].Name + "(" + topYearScores[0].Score.ToString(scoreFormat) + ")" : "";
-                lblSecondNameAndScoreAllTime.Text = topYearScores.Count() > 1 ? topYearScores[1].Name + "(" + topYearScores[1].Score.ToString(scoreFormat) + ")" : "";
-                lblThirdNameAndScoreAllTime.Text = topYearScores.Count() > 2 ? topYearScores[2].Name + "(" + topYearScores[2].Score.ToString(scoreFormat) + ")" : "";
+                lblFirstNameAndScoreAllTime.Text = topAllTimeScores.Count() > 0 ? topAllTimeScores[0].Name + "(" + topAllTimeScores[0].Score.ToString(scoreFormat) + ")" : "";
+                lblSecondNameAndScoreAllTime.Text = topAllTimeScores.Count() > 1 ? topAllTimeScores[1].Name + "(" + topAllTimeScores[1].Score.ToString(scoreFormat) + ")" : "";
+                lblThirdNameAndScoreAllTime.Text = topAllTimeScores.Count() > 2 ? topAllTimeScores[2].Name + "(" + topAllTimeScores[2].Score.ToString(scoreFormat) + ")" : "";
                 LeaderBoardShimmerViewAllTime.IsActive = false;
 
                 //Leader Board This Week
-                var topScores3 =
+                var topWeekScores =
                     await _firebaseService.GetTopScoresByTimeFrameAsync(_gameCategory, _gameMode,
                         TimeFrameEnum.Week, 3, topScores);
-                lblFirstNameAndScoreWeek.Text = topScores3.Count() > 0 ? topScores3[0].Name + "(" + topScores3[0].Score.ToString(scoreFormat) + ")" : "";
-                lblSecondNameAndScoreWeek.Text = topScores3.Count() > 1 ? topScores3[1].Name + "(" + topScores3[1].Score.ToString(scoreFormat) + ")" : "";
-                lblThirdNameAndScoreWeek.Text = topScores3.Count() > 2 ? topScores3[2].Name + "(" + topScores3[2].Score.ToString(scoreFormat) + ")" : "";
+                lblFirstNameAndScoreWeek.Text = topWeekScores.Count() > 0 ? topWeekScores[0].Name + "(" + topWeekScores[0].Score.ToString(scoreFormat) + ")" : "";
+                lblSecondNameAndScoreWeek.Text = topWeekScores.Count() > 1 ? topWeekScores[1].Name + "(" + topWeekScores[1].Score.ToString(scoreFormat) + ")" : "";
+                lblThirdNameAndScoreWeek.Text = topWeekScores.Count() > 2 ? topWeekScores[2].Name + "(" + topWeekScores[2].Score.ToString(scoreFormat) + ")" : "";
             }
             // The week shimmer is turned off in both branches, after its labels are filled.
             LeaderBoardShimmerViewWeek.IsActive = false;
