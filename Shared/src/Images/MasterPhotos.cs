@@ -87,9 +87,7 @@ namespace Shared.Images
         /// </summary>
         public static List<string> GetAllPhotos()
         {
-            // The new list here is replaced straight away by the result of GetUserDevicePhotos.
-            List<string> userDevicePhotos = new List<string>();
-            userDevicePhotos = GetUserDevicePhotos();
+            List<string> userDevicePhotos = GetUserDevicePhotos();
 
             // Stays empty for the full app. SortPhotos then removes nothing and returns the app
             // pictures in their listed order after the user's photos.
@@ -110,8 +108,7 @@ namespace Shared.Images
         /// </summary>
         public static List<string> GetAllUserAndUnlockedPhotos()
         {
-            List<string> userDevicePhotos = new List<string>();
-            userDevicePhotos = GetUserDevicePhotos();
+            List<string> userDevicePhotos = GetUserDevicePhotos();
 
             List<string> unlockedImages = new List<string>();
             if (!Models.AppSettings.FullApp)

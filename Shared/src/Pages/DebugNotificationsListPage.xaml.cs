@@ -21,8 +21,7 @@ namespace Shared.Pages
         {
             base.OnAppearing();
 
-            System.Collections.Generic.List<NotificationDetailsModel> dt = new System.Collections.Generic.List<NotificationDetailsModel>();
-            dt = NotificationAppService.GetNotificationDetails(null, true);
+            System.Collections.Generic.List<NotificationDetailsModel> dt = NotificationAppService.GetNotificationDetails(null, true);
             // Newest delivery first, matching the screen's purpose.
             dt = (from n in dt
                   orderby n.DeliveredDate descending

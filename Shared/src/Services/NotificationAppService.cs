@@ -138,9 +138,7 @@ namespace Shared.Services
         /// <returns></returns>
         static List<INotification> GetDisneyCountdownNotifications()
         {
-            var notifications = new List<INotification>();
-
-            notifications = new List<INotification>
+            var notifications = new List<INotification>
             {
                 new DisneyDiningReservations(),
                 new DisneyDiningReservations180(),

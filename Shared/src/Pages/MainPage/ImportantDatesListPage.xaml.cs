@@ -19,8 +19,7 @@ namespace Shared.Pages.MainPage
         protected async override void OnAppearing()
         {
             base.OnAppearing();
-            List<NotificationDetailsModel> notifications = new List<NotificationDetailsModel>();
-            notifications = NotificationAppService.GetNotificationDetails(null, true);
+            List<NotificationDetailsModel> notifications = NotificationAppService.GetNotificationDetails(null, true);
 
             // Only important dates flagged for the list are shown, largest DaysBefore first, so
             // values 90, 30 and 7 display in that order.

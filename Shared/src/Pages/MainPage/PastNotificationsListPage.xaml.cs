@@ -19,9 +19,7 @@ namespace Shared.Pages.MainPage
         {
             base.OnAppearing();
 
-            List<NotificationDetailsModel> notificationList = new List<NotificationDetailsModel>();
-
-            notificationList = NotificationAppService.GetNotificationDetails(null,true);
+            List<NotificationDetailsModel> notificationList = NotificationAppService.GetNotificationDetails(null,true);
 
 
             // Filter on calendar date only, so anything delivered earlier today counts as past

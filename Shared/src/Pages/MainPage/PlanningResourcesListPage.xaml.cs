@@ -21,8 +21,7 @@ namespace Shared.Pages.MainPage
         protected override async void OnAppearing()
         {
             base.OnAppearing();
-            var notificationTipsBaseList = new List<NotificationDetailsModel>();
-            notificationTipsBaseList = NotificationAppService.GetNotificationDetails();
+            var notificationTipsBaseList = NotificationAppService.GetNotificationDetails();
             // Only entries flagged both for the list and as planning resources are shown, sorted
             // by PlanningResourceOrderId; this reruns on each appearance.
             notificationTipsBaseList = notificationTipsBaseList.Where(n => n.ShowOnNotificationList == true && n.IsPlanningResource == true ).OrderBy(n => n.PlanningResourceOrderId).ToList();
