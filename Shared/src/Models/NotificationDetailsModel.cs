@@ -127,9 +127,8 @@ namespace Shared.Models
 
         public string GetFormatDateSent()
         {
-            var date = DeliveredDate;
             // The "/" in this pattern is replaced by the current culture's date separator.
-            var dateWeWillSendIt = date.ToString("MM/dd/yyyy");
+            var dateWeWillSendIt = DeliveredDate.ToString("MM/dd/yyyy");
             return String.Format("Sent On: {0}", dateWeWillSendIt);
         }
     }

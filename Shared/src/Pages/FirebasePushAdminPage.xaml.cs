@@ -193,10 +193,9 @@ namespace Shared.Pages
         void CreateFirebaseNotificationSendButton_Tapped(object sender, EventArgs e)
         {
            var ButtonAndFirebaseNotification = (sender as ImageButton).CommandParameter;
-            var firebaseNotifiction = (FirebaseNotificationModel)ButtonAndFirebaseNotification;
             // The panel's binding context must be reset after the field is reassigned, since the
             // old context still points at the previous object.
-            SelectedFirebaseNotificationToSend = firebaseNotifiction;
+            SelectedFirebaseNotificationToSend = (FirebaseNotificationModel)ButtonAndFirebaseNotification;
             stackNotificationToSend.BindingContext = SelectedFirebaseNotificationToSend;
         }
 

@@ -172,9 +172,8 @@ namespace Shared.Pages
         private void FeatureValue_SelectedIndexChanged(object sender, EventArgs e)
         {
             var picker = (Picker)sender;
-            var index = picker.SelectedIndex;
             typeof(CurrentAppPrices).GetProperty(picker.StyleId)
-                .SetValue(globalCurrentAppPrices, index);
+                .SetValue(globalCurrentAppPrices, picker.SelectedIndex);
         }
 
         protected override void OnDisappearing()
@@ -215,9 +214,7 @@ namespace Shared.Pages
 
         private async void SendDebugNotificationNowButton_Click(object sender, EventArgs e)
         {
-            var notificationDetailsList = new List<NotificationDetailsModel>();
-
-            notificationDetailsList = NotificationAppService.GetNotificationDetails(hideShowOnNotificationList: false);
+            var notificationDetailsList = NotificationAppService.GetNotificationDetails(hideShowOnNotificationList: false);
 
             var selectedReminder = await DisplayActionSheet("Choose Reminder",
                           "Cancel", null,

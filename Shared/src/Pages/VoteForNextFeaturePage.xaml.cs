@@ -57,8 +57,7 @@ namespace Shared.Pages
             {
                 // Only the property names are read here, so a fresh instance serves; the feature
                 // set is defined by the model's public properties.
-                var obj = new VoteForNewFeatureModel();
-                PropertyInfo[] properties = obj.GetType().GetProperties();
+                PropertyInfo[] properties = typeof(VoteForNewFeatureModel).GetProperties();
                 foreach (PropertyInfo prop in properties)
                 {
                     // The poll counts as closed as soon as any VoteForNewFeatureModel property

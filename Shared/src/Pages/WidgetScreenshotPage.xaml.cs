@@ -204,8 +204,7 @@ namespace Shared.Pages
             if (!ColorChooserOpen)
             {
                 ColorChooserOpen = true;
-                var vm = WSBindingContext;
-                vm.WSSelectedColor = await PopUpService.ChangeColorCancel((AbsoluteLayout)Content, false);
+                WSBindingContext.WSSelectedColor = await PopUpService.ChangeColorCancel((AbsoluteLayout)Content, false);
                 ColorChooserOpen = false;
             }
         }

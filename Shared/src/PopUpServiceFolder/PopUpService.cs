@@ -852,8 +852,7 @@ namespace Shared.PopUpServiceFolder
                         // The sender is cast back to a Button to read its label, rather than
                         // capturing the loop variable.
                         Button btnSender = s as Button;
-                        string buttonText = btnSender.Text;
-                        tcsString.SetResult(buttonText);
+                        tcsString.SetResult(btnSender.Text);
                         pageContent.Children.Remove(contentView);
                     });
                 };

@@ -51,11 +51,8 @@ namespace Shared.Services
                 }
 
                 int pageIndex = document.Pages.Count - 1;
-                var pdfResult = pdfLightTable.Draw(document.Pages[pageIndex], 0, backgroundYValue);
-                var pdfLightTableResult = pdfResult;
-                float tableHeight = pdfLightTableResult.Bounds.Height;
+                var pdfLightTableResult = pdfLightTable.Draw(document.Pages[pageIndex], 0, backgroundYValue);
                 float tableEndingPoint = pdfLightTableResult.Bounds.Bottom;
-                Syncfusion.Drawing.PointF nextTableStartPoint = pdfLightTableResult.Bounds.Location;
                 backgroundYValue = tableEndingPoint + 50;
             }
 

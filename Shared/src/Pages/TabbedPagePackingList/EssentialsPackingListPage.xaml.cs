@@ -121,7 +121,6 @@ namespace Shared.Pages.TabbedPagePackingList
         ObservableCollection<PackingItemGroup> ExpandedGroups = new ObservableCollection<PackingItemGroup>();
         private void UpdateListContent()
         {
-            List<string> groupNames = PackingListService.GetPackingGroups(PageId);
             // A new collection and new group objects are built on each call. Handlers are attached
             // only to these new objects, and the ListView source is replaced wholesale.
             ExpandedGroups = new ObservableCollection<PackingItemGroup>();

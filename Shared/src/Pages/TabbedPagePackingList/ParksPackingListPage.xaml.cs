@@ -107,7 +107,6 @@ namespace Shared.Pages.TabbedPagePackingList
 
         private void UpdateListContent()
         {
-            var savedList = PackingListService.GetPackingGroups(PageId);
 
             // The list is rebuilt from scratch on every change. Each group is a new copy whose
             // Expanded state is read from AllGroups, so the two collections stay in the same order

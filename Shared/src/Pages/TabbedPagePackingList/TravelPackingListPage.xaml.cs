@@ -105,8 +105,6 @@ namespace Shared.Pages.TabbedPagePackingList
         /// </summary>
         private void UpdateListContent()
         {
-            // This result is not read below; group order and names come from AllGroups.
-            var groups = PackingListService.GetPackingGroups(PageId);
 
             ExpandedGroups = new ObservableCollection<PackingItemGroup>();
             foreach (var group in AllGroups)

@@ -613,7 +613,7 @@ namespace Shared.Pages.TriviaPages
                     // JustForFun only highlights the pick. Grading waits for Submit.
                     userSelection.TextColor = Color.White;
                     userSelection.BackgroundColor = Color.DeepSkyBlue;
-                    var x = await submitButton.FadeTo(1, 200, Easing.SpringIn);
+                    await submitButton.FadeTo(1, 200, Easing.SpringIn);
                 }
             }
         }

@@ -64,10 +64,9 @@ namespace Shared.PopUpServiceFolder.PopUpServiceViews
         void ListGroupToPrint_Tapped(object sender, EventArgs e)
         {
             StackLayout layout = (StackLayout)sender;
-            var children = layout.Children;
             // Relies on the CheckBox being child 0. Toggling it raises CheckedChanged, so tapping
             // the row updates the selection the same way as tapping the box.
-            CheckBox chk = (CheckBox)children[0];
+            CheckBox chk = (CheckBox)layout.Children[0];
 
             chk.IsChecked = !chk.IsChecked;
         }
