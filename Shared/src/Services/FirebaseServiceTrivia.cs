@@ -346,7 +346,7 @@ namespace Shared.Services
 					{
 						case TimeFrameEnum.Week:
 							// The cutoff is seven days before today's UTC midnight.
-							timeFrameTicks = DateTime.UtcNow.Date.AddDays(3 - 10);
+							timeFrameTicks = DateTime.UtcNow.Date.AddDays(-7);
 							break;
 
 
@@ -354,7 +354,7 @@ namespace Shared.Services
 							// Subtracting the day of the month lands on the last day of the
 							// previous month. For example, 15 March gives 29 February in a leap
 							// year, so that whole day is still counted.
-							timeFrameTicks = DateTime.UtcNow.Date.AddDays((double)-DateTime.UtcNow.Day);
+							timeFrameTicks = DateTime.UtcNow.Date.AddDays(-DateTime.UtcNow.Day);
 							break;
 
 
