@@ -158,9 +158,9 @@ namespace Shared.Pages.TriviaPages
                     await _firebaseService.GetTopScoresByTimeFrameAsync(_gameCategory, _gameMode,
                         TimeFrameEnum.AllTime, 3, topScores);
                 // A label whose index is past the end of the list is left blank.
-                lblFirstNameAndScoreAllTime.Text = topAllTimeScores.Count() > 0 ? topAllTimeScores[0].Name + " " + topAllTimeScores[0].Score.ToString("###0") + " (" + topAllTimeScores[0].TimePlayed.ToString("###0.0") + ")" : "";
-                lblSecondNameAndScoreAllTime.Text = topAllTimeScores.Count() > 1 ? topAllTimeScores[1].Name + " " + topAllTimeScores[1].Score.ToString("###0") + " (" + topAllTimeScores[1].TimePlayed.ToString("###0.0") + ")" : "";
-                lblThirdNameAndScoreAllTime.Text = topAllTimeScores.Count() > 2 ? topAllTimeScores[2].Name + " " + topAllTimeScores[2].Score.ToString("###0") + " (" + topAllTimeScores[2].TimePlayed.ToString("###0.0") + ")" : "";
+                lblFirstNameAndScoreAllTime.Text = topAllTimeScores.Count > 0 ? topAllTimeScores[0].Name + " " + topAllTimeScores[0].Score.ToString("###0") + " (" + topAllTimeScores[0].TimePlayed.ToString("###0.0") + ")" : "";
+                lblSecondNameAndScoreAllTime.Text = topAllTimeScores.Count > 1 ? topAllTimeScores[1].Name + " " + topAllTimeScores[1].Score.ToString("###0") + " (" + topAllTimeScores[1].TimePlayed.ToString("###0.0") + ")" : "";
+                lblThirdNameAndScoreAllTime.Text = topAllTimeScores.Count > 2 ? topAllTimeScores[2].Name + " " + topAllTimeScores[2].Score.ToString("###0") + " (" + topAllTimeScores[2].TimePlayed.ToString("###0.0") + ")" : "";
                 // The all-time shimmer stops here, before the week query runs, so the all-time
                 // board shows while the week board is still loading.
                 LeaderBoardShimmerViewAllTime.IsActive = false;
@@ -169,9 +169,9 @@ namespace Shared.Pages.TriviaPages
                 var topWeekScores =
                     await _firebaseService.GetTopScoresByTimeFrameAsync(_gameCategory, _gameMode,
                         TimeFrameEnum.Week, 3, topScores);
-                lblFirstNameAndScoreWeek.Text = topWeekScores.Count() > 0 ? topWeekScores[0].Name + " " + topWeekScores[0].Score.ToString("###0") + " (" + topWeekScores[0].TimePlayed.ToString("###0.0") + ")" : "";
-                lblSecondNameAndScoreWeek.Text = topWeekScores.Count() > 1 ? topWeekScores[1].Name + " " + topWeekScores[1].Score.ToString("###0") + " (" + topWeekScores[1].TimePlayed.ToString("###0.0") + ")" : "";
-                lblThirdNameAndScoreWeek.Text = topWeekScores.Count() > 2 ? topWeekScores[2].Name + " " + topWeekScores[2].Score.ToString("###0") + " (" + topWeekScores[2].TimePlayed.ToString("###0.0") + ")" : "";
+                lblFirstNameAndScoreWeek.Text = topWeekScores.Count > 0 ? topWeekScores[0].Name + " " + topWeekScores[0].Score.ToString("###0") + " (" + topWeekScores[0].TimePlayed.ToString("###0.0") + ")" : "";
+                lblSecondNameAndScoreWeek.Text = topWeekScores.Count > 1 ? topWeekScores[1].Name + " " + topWeekScores[1].Score.ToString("###0") + " (" + topWeekScores[1].TimePlayed.ToString("###0.0") + ")" : "";
+                lblThirdNameAndScoreWeek.Text = topWeekScores.Count > 2 ? topWeekScores[2].Name + " " + topWeekScores[2].Score.ToString("###0") + " (" + topWeekScores[2].TimePlayed.ToString("###0.0") + ")" : "";
             }
             else
             {
@@ -179,18 +179,18 @@ namespace Shared.Pages.TriviaPages
                 var topAllTimeScores =
                     await _firebaseService.GetTopScoresByTimeFrameAsync(_gameCategory, _gameMode,
                         TimeFrameEnum.AllTime, 3, topScores);
-                lblFirstNameAndScoreAllTime.Text = topAllTimeScores.Count() > 0 ? topAllTimeScores[0].Name + "(" + topAllTimeScores[0].Score.ToString(scoreFormat) + ")" : "";
-                lblSecondNameAndScoreAllTime.Text = topAllTimeScores.Count() > 1 ? topAllTimeScores[1].Name + "(" + topAllTimeScores[1].Score.ToString(scoreFormat) + ")" : "";
-                lblThirdNameAndScoreAllTime.Text = topAllTimeScores.Count() > 2 ? topAllTimeScores[2].Name + "(" + topAllTimeScores[2].Score.ToString(scoreFormat) + ")" : "";
+                lblFirstNameAndScoreAllTime.Text = topAllTimeScores.Count > 0 ? topAllTimeScores[0].Name + "(" + topAllTimeScores[0].Score.ToString(scoreFormat) + ")" : "";
+                lblSecondNameAndScoreAllTime.Text = topAllTimeScores.Count > 1 ? topAllTimeScores[1].Name + "(" + topAllTimeScores[1].Score.ToString(scoreFormat) + ")" : "";
+                lblThirdNameAndScoreAllTime.Text = topAllTimeScores.Count > 2 ? topAllTimeScores[2].Name + "(" + topAllTimeScores[2].Score.ToString(scoreFormat) + ")" : "";
                 LeaderBoardShimmerViewAllTime.IsActive = false;
 
                 //Leader Board This Week
                 var topWeekScores =
                     await _firebaseService.GetTopScoresByTimeFrameAsync(_gameCategory, _gameMode,
                         TimeFrameEnum.Week, 3, topScores);
-                lblFirstNameAndScoreWeek.Text = topWeekScores.Count() > 0 ? topWeekScores[0].Name + "(" + topWeekScores[0].Score.ToString(scoreFormat) + ")" : "";
-                lblSecondNameAndScoreWeek.Text = topWeekScores.Count() > 1 ? topWeekScores[1].Name + "(" + topWeekScores[1].Score.ToString(scoreFormat) + ")" : "";
-                lblThirdNameAndScoreWeek.Text = topWeekScores.Count() > 2 ? topWeekScores[2].Name + "(" + topWeekScores[2].Score.ToString(scoreFormat) + ")" : "";
+                lblFirstNameAndScoreWeek.Text = topWeekScores.Count > 0 ? topWeekScores[0].Name + "(" + topWeekScores[0].Score.ToString(scoreFormat) + ")" : "";
+                lblSecondNameAndScoreWeek.Text = topWeekScores.Count > 1 ? topWeekScores[1].Name + "(" + topWeekScores[1].Score.ToString(scoreFormat) + ")" : "";
+                lblThirdNameAndScoreWeek.Text = topWeekScores.Count > 2 ? topWeekScores[2].Name + "(" + topWeekScores[2].Score.ToString(scoreFormat) + ")" : "";
             }
             // The week shimmer is turned off in both branches, after its labels are filled.
             LeaderBoardShimmerViewWeek.IsActive = false;
