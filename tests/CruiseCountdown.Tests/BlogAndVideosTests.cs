@@ -46,6 +46,7 @@ namespace CruiseCountdown.Tests
             Assert.Contains("New! · " + TipsPost, first);
             Assert.DoesNotContain("New! · Packing List For A Summer Trip", first);
             Assert.Contains(TipsPost, device.OnMain(() => RssService.ViewedBlogTitles));
+            Assert.Contains("Ride Height Requirements Updated, Measure Before You Go", device.OnMain(() => RssService.ViewedBlogTitles));
 
             // The next launch on the same phone: every post has been seen.
             device.Start("NotificationName=" + PoolPost);

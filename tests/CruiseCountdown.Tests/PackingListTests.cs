@@ -35,19 +35,19 @@ namespace CruiseCountdown.Tests
             WatchAd(device);
             device.WaitFor("Select A Group");
             device.Run("pick " + Number(device, i => i.Kind == "Picker") + " Medication");
-            device.Run("type " + Number(device, i => i.Kind == "Entry") + " Sun Hat");
+            device.Run("type " + Number(device, i => i.Kind == "Entry") + " Sun Hat, Wide Brim");
             device.WaitFor("Label \"Medication (4)\"");
-            device.Run("toggle " + CheckBoxOf(device, "Sun Hat"));
-            Assert.Contains("CheckBox checked · Sun Hat", device.Screen());
+            device.Run("toggle " + CheckBoxOf(device, "Sun Hat, Wide Brim"));
+            Assert.Contains("CheckBox checked · Sun Hat, Wide Brim", device.Screen());
 
             device.Start();
             device.WaitFor("MainPageFlyoutDetail");
             device.Run("tap Packing");
-            screen = device.WaitFor("Sun Hat");
-            Assert.Contains("CheckBox checked · Sun Hat", screen);
+            screen = device.WaitFor("Sun Hat, Wide Brim");
+            Assert.Contains("CheckBox checked · Sun Hat, Wide Brim", screen);
             Assert.Contains("CheckBox unchecked · Band-Aids", screen);
             Assert.Contains("Packing List Credits Remaining (2)", screen);
-            Assert.Contains("\"PackingItemCheckedValueEssentialsPackingListPageMedicationSun Hat\": true", File.ReadAllText(DataFile("preferences.json")));
+            Assert.Contains("\"PackingItemCheckedValueEssentialsPackingListPageMedicationSun Hat, Wide Brim\": true", File.ReadAllText(DataFile("preferences.json")));
         }
 
         [Fact]

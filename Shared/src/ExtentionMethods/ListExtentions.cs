@@ -1,6 +1,7 @@
 using Shared.Models;
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace Shared.ExtentionMethods
 {
@@ -23,6 +24,20 @@ namespace Shared.ExtentionMethods
                 list[k] = list[n];
                 list[n] = value;
             }
+        }
+
+        /// <summary>
+        /// Joins entries with commas for a stored setting. A comma inside an entry is written as %2C
+        /// and a percent sign as %25, so <see cref="SplitCommaEscaped"/> gives the same entries back.
+        /// </summary>
+        public static string JoinCommaEscaped(this IEnumerable<string> list)
+        {
+            return string.Join(",", list.Select(s => s?.Replace("%", "%25").Replace(",", "%2C")));
+        }
+
+        public static List<string> SplitCommaEscaped(this string joined)
+        {
+            return joined.Split(',').Select(s => s.Replace("%2C", ",").Replace("%25", "%")).ToList();
         }
     }
 }

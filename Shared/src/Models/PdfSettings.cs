@@ -1,6 +1,7 @@
 using Shared.Services;
 using System.Collections.Generic;
 using System.Linq;
+using Shared.ExtentionMethods;
 
 namespace Shared.Models
 {
@@ -152,7 +153,7 @@ namespace Shared.Models
 
         /// <summary>
         /// Stored as one comma-joined string, e.g. ["Carry On","Kids"] becomes "Carry On,Kids". A
-        /// name containing a comma comes back split in two.
+        /// comma inside a name is escaped, so the name comes back whole.
         /// </summary>
         public static List<string> SelectedLists
         {
@@ -164,7 +165,7 @@ namespace Shared.Models
                 // A blank or whitespace stored value reads back as an empty list.
                 if (!string.IsNullOrWhiteSpace(listString))
                 {
-                    list = listString.Split(',').ToList();
+                    list = listString.SplitCommaEscaped();
                 }
                 // Each read returns a new list, so edits to it are not saved until the list is
                 // assigned back.
@@ -173,7 +174,7 @@ namespace Shared.Models
             set
             {
                 // string.Join throws ArgumentNullException for a null list.
-                AppSettingsService.SetString("SelectedLists", string.Join(",", value));
+                AppSettingsService.SetString("SelectedLists", value.JoinCommaEscaped());
             }
         }
 

@@ -15,6 +15,7 @@ using Shared.Notifications.DWorldNotifications.OnSite;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Shared.ExtentionMethods;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 
@@ -1056,9 +1057,9 @@ namespace Shared.Services
                     return new List<string>();
                 // The index is one comma-joined string. An empty or blank setting gives an empty
                 // list.
-                return s.Split(',').ToList();
+                return s.SplitCommaEscaped();
             }
-            set => AppSettingsService.SetString("BlogNotifications", string.Join(",", value));
+            set => AppSettingsService.SetString("BlogNotifications", value.JoinCommaEscaped());
         }
 
         public static string GetBlogPostNotification(string name)

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Shared.ExtentionMethods;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Microsoft.Toolkit.Parsers.Rss;
@@ -95,9 +96,9 @@ namespace Shared.Services
                 string s = AppSettingsService.GetString(nameof(ViewedBlogTitles), "");
                 if (string.IsNullOrWhiteSpace(s))
                     return new List<string>();
-                return s.Split(',').ToList();
+                return s.SplitCommaEscaped();
             }
-            set => AppSettingsService.SetString(nameof(ViewedBlogTitles), string.Join(",", value));
+            set => AppSettingsService.SetString(nameof(ViewedBlogTitles), value.JoinCommaEscaped());
         }
     }
 }

@@ -61,19 +61,18 @@ namespace Shared.Models.PackingListModels
         {
             string packingItemString = AppSettingsService.GetString("PackingItems" + groupId, "");
 
-            // Lists are stored as one comma-joined string. An unset or blank value reads back as
-            // an empty list, and any name containing a comma comes back split into several
-            // entries.
+            // Lists are stored as one comma-joined string, with commas inside names escaped. An
+            // unset or blank value reads back as an empty list.
             if (string.IsNullOrWhiteSpace(packingItemString)) { return new List<string>(); }
-            else return packingItemString.Split(',').ToList();
+            else return packingItemString.SplitCommaEscaped();
         }
 
         public static void SetPackingItems(string groupId, List<string> PackingItems)
         {
-            // The list is joined with commas and no escaping, so the round trip through
-            // GetPackingItems keeps names intact only if they contain no comma. An empty list is
-            // saved as an empty string.
-            AppSettingsService.SetString("PackingItems" + groupId, string.Join(",", PackingItems));
+            // The list is joined with commas, and a comma inside a name is escaped, so the round
+            // trip through GetPackingItems keeps names intact. An empty list is saved as an empty
+            // string.
+            AppSettingsService.SetString("PackingItems" + groupId, PackingItems.JoinCommaEscaped());
         }
 
         public static void DeletePackingGroup(PackingItemGroup packingItemGroup)
@@ -146,12 +145,12 @@ namespace Shared.Models.PackingListModels
             // Group names share the comma-joined format of item lists. A missing or blank setting
             // yields no groups.
             if (string.IsNullOrWhiteSpace(packingGroupsString)) { return new List<string>(); }
-            else return packingGroupsString.Split(',').ToList();
+            else return packingGroupsString.SplitCommaEscaped();
         }
 
         public static void SetPackingGroups(string pageId, List<string> PackingGroups)
         {
-            AppSettingsService.SetString("PackingGroups" + pageId, string.Join(",", PackingGroups));
+            AppSettingsService.SetString("PackingGroups" + pageId, PackingGroups.JoinCommaEscaped());
         }
 
         #endregion
