@@ -1,7 +1,7 @@
+using Shared.ExtentionMethods;
 using Shared.Services;
 using System.Collections.Generic;
 using System.Linq;
-using Shared.ExtentionMethods;
 
 namespace Shared.Models
 {
@@ -173,7 +173,7 @@ namespace Shared.Models
             }
             set
             {
-                // string.Join throws ArgumentNullException for a null list.
+                // A null list throws ArgumentNullException.
                 AppSettingsService.SetString("SelectedLists", value.JoinCommaEscaped());
             }
         }

@@ -4,6 +4,7 @@ using Microsoft.AppCenter.Crashes;
 using Microsoft.Toolkit.Parsers.Rss;
 using Newtonsoft.Json;
 using Shared.Enums;
+using Shared.ExtentionMethods;
 using Shared.Interfaces;
 using Shared.Models;
 using Shared.Notifications;
@@ -15,7 +16,6 @@ using Shared.Notifications.DWorldNotifications.OnSite;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Shared.ExtentionMethods;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 

@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Shared.ExtentionMethods;
 using System.Net.Http;
 using System.Threading.Tasks;
 using Microsoft.Toolkit.Parsers.Rss;
+using Shared.ExtentionMethods;
 
 namespace Shared.Services
 {
